@@ -7,7 +7,6 @@ namespace Lorvovia.WywolanieWebApi
 {
     public partial class ObiadekKlientWebApi
     {
-        const string ObiadekApiBaseAddress = "https://api.catering-service.example/api/ObiadekKlient";
 
         #region Serwis        
         public static async Task ZapiszSerwis(string pIdObiadek, int id, SerwisDto pSerwisDto)

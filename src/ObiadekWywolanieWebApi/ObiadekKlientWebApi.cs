@@ -11,9 +11,9 @@ namespace Lorvovia.WywolanieWebApi
     /// <summary>
     /// Wywołanie metod interfejsu WebAPI dla Klienta
     /// </summary>
-    public class ObiadekKlientWebApi
+    public partial class ObiadekKlientWebApi
     {
-        private const string ObiadekApiBaseAddress = "https://api.dinner-service.example/api/ObiadekKlient";
+        private static string ObiadekApiBaseAddress => Environment.GetEnvironmentVariable("OBIADEK_API") ?? "https://api.dinner-service.example/api/ObiadekKlient";
 
         // --- Metody prywatne kompletujące dane dostępowe do WebAPI ---
 
@@ -33,7 +33,7 @@ namespace Lorvovia.WywolanieWebApi
             if (proxy != null)
             {
                 Uri masterUrl = new Uri("https://api.dinner-service.example");
-                if (proxy.GetProxy(masterUrl).Host != masterUrl.Host)
+                if (proxy.GetProxy(masterUrl)?.Host != masterUrl.Host)
                 {
                     handler.UseProxy = true;
                     handler.Proxy = proxy;

@@ -41,7 +41,7 @@ namespace Lorvovia.WywolanieWebApi
         {
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                var response = await client.GetAsync("https://api.canteen-service.example/api/ObiadekKlient/fakturySumyVat");
+                var response = await client.GetAsync($"{ObiadekApiBaseAddress}/fakturySumyVat");
                 if (response.IsSuccessStatusCode)
                 {
                     return await response.Content.ReadAsJsonAsync<FakturySumyVatDto[]>();
@@ -74,7 +74,7 @@ namespace Lorvovia.WywolanieWebApi
         {
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                var httpResponseMessage = await client.PostAsJsonAsync("https://api.canteen-service.example/api/ObiadekKlient/fakturyZbiorcze", fakturyZbiorczeDto);
+                var httpResponseMessage = await client.PostAsJsonAsync($"{ObiadekApiBaseAddress}/fakturyZbiorcze", fakturyZbiorczeDto);
                 if (!httpResponseMessage.IsSuccessStatusCode)
                 {
                     throw new ApplicationException("Dopisywanie nie udało się (FakturyZbiorcze_Dopisz).");
@@ -86,7 +86,7 @@ namespace Lorvovia.WywolanieWebApi
         {
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                var httpResponseMessage = await client.PutAsJsonAsync("https://api.canteen-service.example/api/ObiadekKlient/fakturyZbiorcze", fakturyZbiorczeDto);
+                var httpResponseMessage = await client.PutAsJsonAsync($"{ObiadekApiBaseAddress}/fakturyZbiorcze", fakturyZbiorczeDto);
                 if (!httpResponseMessage.IsSuccessStatusCode)
                 {
                     throw new ApplicationException("Modyfikacja nie powiodła się (FakturyZbiorcze_Zmien).");
@@ -98,7 +98,7 @@ namespace Lorvovia.WywolanieWebApi
         {
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                var httpResponseMessage = await client.PutAsJsonAsync($"https://api.canteen-service.example/api/ObiadekKlient/fakturyZbiorczeModyfikujKlucz?fakturaZbiorczaOld={Uri.EscapeDataString(pFakturaZbiorczaOld)}", fakturyZbiorczeDto);
+                var httpResponseMessage = await client.PutAsJsonAsync($"{ObiadekApiBaseAddress}/fakturyZbiorczeModyfikujKlucz?fakturaZbiorczaOld={Uri.EscapeDataString(pFakturaZbiorczaOld)}", fakturyZbiorczeDto);
                 if (!httpResponseMessage.IsSuccessStatusCode)
                 {
                     throw new ApplicationException("Modyfikacja nie powiodła się (FakturyZbiorcze_Zmien).");
@@ -110,7 +110,7 @@ namespace Lorvovia.WywolanieWebApi
         {
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                var httpResponseMessage = await client.DeleteAsync($"{ObiadekApiBaseAddress}/defPosilkow?identDostawcy={pIdentDostawcy}&fakturaZbiorcza={Uri.EscapeDataString(pFakturaZbiorcza)}");
+                var httpResponseMessage = await client.DeleteAsync($"{ObiadekApiBaseAddress}/fakturyZbiorcze?identDostawcy={pIdentDostawcy}&fakturaZbiorcza={Uri.EscapeDataString(pFakturaZbiorcza)}");
                 if (!httpResponseMessage.IsSuccessStatusCode)
                 {
                     throw new ApplicationException("Usunięcie nie powiodło się (FakturyZbiorcze_Usun).");
@@ -145,7 +145,7 @@ namespace Lorvovia.WywolanieWebApi
         {
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                var response = await client.GetAsync($"https://api.canteen-service.example/api/ObiadekKlient/fakturyZbiorcze");
+                var response = await client.GetAsync($"{ObiadekApiBaseAddress}/fakturyZbiorcze");
                 if (response.IsSuccessStatusCode)
                 {
                     return await response.Content.ReadAsJsonAsync<FakturyZbiorczeDto[]>();
@@ -210,7 +210,7 @@ namespace Lorvovia.WywolanieWebApi
 
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                var httpResponseMessage = await client.PostAsJsonAsync("https://api.canteen-service.example/api/ObiadekKlient/gramatury", gramaturyDto);
+                var httpResponseMessage = await client.PostAsJsonAsync($"{ObiadekApiBaseAddress}/gramatury", gramaturyDto);
                 if (!httpResponseMessage.IsSuccessStatusCode)
                 {
                     throw new ApplicationException("Dopisywanie nie udało się (Gramatury_Dopisz).");
@@ -222,7 +222,7 @@ namespace Lorvovia.WywolanieWebApi
         {
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                var httpResponseMessage = await client.PutAsJsonAsync("https://api.canteen-service.example/api/ObiadekKlient/gramatury", gramaturyDto);
+                var httpResponseMessage = await client.PutAsJsonAsync($"{ObiadekApiBaseAddress}/gramatury", gramaturyDto);
                 if (!httpResponseMessage.IsSuccessStatusCode)
                 {
                     throw new ApplicationException("Modyfikacja nie powiodła się (Gramatury_Modyfikuj).");
@@ -270,7 +270,7 @@ namespace Lorvovia.WywolanieWebApi
         {
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                var response = await client.GetAsync($"https://api.canteen-service.example/api/ObiadekKlient/gramatury");
+                var response = await client.GetAsync($"{ObiadekApiBaseAddress}/gramatury");
                 if (response.IsSuccessStatusCode)
                 {
                     return await response.Content.ReadAsJsonAsync<GramaturyDto[]>();
@@ -316,7 +316,7 @@ namespace Lorvovia.WywolanieWebApi
         {
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                var httpResponseMessage = await client.PostAsJsonAsync("https://api.canteen-service.example/api/ObiadekKlient/grupyNorm", grupyNormDto);
+                var httpResponseMessage = await client.PostAsJsonAsync($"{ObiadekApiBaseAddress}/grupyNorm", grupyNormDto);
                 if (!httpResponseMessage.IsSuccessStatusCode)
                 {
                     throw new ApplicationException("Dopisywanie nie udało się (GrupyNorm_Dopisz).");
@@ -328,7 +328,7 @@ namespace Lorvovia.WywolanieWebApi
         {
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                var httpResponseMessage = await client.PutAsJsonAsync("https://api.canteen-service.example/api/ObiadekKlient/grupyNorm", pGrupyNormDto);
+                var httpResponseMessage = await client.PutAsJsonAsync($"{ObiadekApiBaseAddress}/grupyNorm", pGrupyNormDto);
                 if (!httpResponseMessage.IsSuccessStatusCode)
                 {
                     throw new ApplicationException("Modyfikacja nie powiodła się (GrupuNorm_Zmien).");
@@ -340,7 +340,7 @@ namespace Lorvovia.WywolanieWebApi
         {
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                var httpResponseMessage = await client.DeleteAsync($"https://api.canteen-service.example/api/ObiadekKlient/grupyNorm?grupaNorm={pGrupaNorm}");
+                var httpResponseMessage = await client.DeleteAsync($"{ObiadekApiBaseAddress}/grupyNorm?grupaNorm={pGrupaNorm}");
                 if (!httpResponseMessage.IsSuccessStatusCode)
                 {
                     throw new ApplicationException("Usunięcie nie powiodło się (GrupyNorm_Usun).");
@@ -354,7 +354,7 @@ namespace Lorvovia.WywolanieWebApi
             {
                 try
                 {
-                    var response = await client.GetAsync($"https://api.canteen-service.example/api/ObiadekKlient/grupyNormObiekt?grupaNorm={pGrupaNorm}");
+                    var response = await client.GetAsync($"{ObiadekApiBaseAddress}/grupyNormObiekt?grupaNorm={pGrupaNorm}");
                     if (response.IsSuccessStatusCode)
                     {
                         return await response.Content.ReadAsJsonAsync<GrupyNormDto>();
@@ -375,7 +375,7 @@ namespace Lorvovia.WywolanieWebApi
         {
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                var response = await client.GetAsync($"https://api.canteen-service.example/api/ObiadekKlient/grupyNorm");
+                var response = await client.GetAsync($"{ObiadekApiBaseAddress}/grupyNorm");
                 if (response.IsSuccessStatusCode)
                 {
                     return await response.Content.ReadAsJsonAsync<GrupyNormDto[]>();
@@ -392,7 +392,7 @@ namespace Lorvovia.WywolanieWebApi
         {
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                var httpResponseMessage = await client.PostAsJsonAsync("https://api.canteen-service.example/api/ObiadekKlient/grupyPosilkow", pGrupyPosilkowDto);
+                var httpResponseMessage = await client.PostAsJsonAsync($"{ObiadekApiBaseAddress}/grupyPosilkow", pGrupyPosilkowDto);
                 if (!httpResponseMessage.IsSuccessStatusCode)
                 {
                     throw new ApplicationException("Dopisywanie nie udało się (GrupyPosilkow_Dopisz).");
@@ -404,7 +404,7 @@ namespace Lorvovia.WywolanieWebApi
         {
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                var httpResponseMessage = await client.PutAsJsonAsync("https://api.canteen-service.example/api/ObiadekKlient/grupyPosilkow", pGrupyPosilkowDto);
+                var httpResponseMessage = await client.PutAsJsonAsync($"{ObiadekApiBaseAddress}/grupyPosilkow", pGrupyPosilkowDto);
                 if (!httpResponseMessage.IsSuccessStatusCode)
                 {
                     throw new ApplicationException("Modyfikacja nie powiodła się (GrupyPosilkow_Modyfikuj).");
@@ -451,7 +451,7 @@ namespace Lorvovia.WywolanieWebApi
         {
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                var response = await client.GetAsync($"https://api.canteen-service.example/api/ObiadekKlient/grupyPosilkow");
+                var response = await client.GetAsync($"{ObiadekApiBaseAddress}/grupyPosilkow");
                 if (response.IsSuccessStatusCode)
                 {
                     return await response.Content.ReadAsJsonAsync<GrupyPosilkowDto[]>();
@@ -469,7 +469,7 @@ namespace Lorvovia.WywolanieWebApi
             {
                 try
                 {
-                    var response = await client.GetAsync($"https://api.canteen-service.example/api/ObiadekKlient/grupyPosilkowCzyGrupaNorm?grupaNorm={pGrupaNorm}");
+                    var response = await client.GetAsync($"{ObiadekApiBaseAddress}/grupyPosilkowCzyGrupaNorm?grupaNorm={pGrupaNorm}");
                     if (response.IsSuccessStatusCode)
                     {
                         return await response.Content.ReadAsJsonAsync<bool>();
@@ -490,7 +490,7 @@ namespace Lorvovia.WywolanieWebApi
         {
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                var httpResponseMessage = await client.DeleteAsync($"https://api.canteen-service.example/api/ObiadekKlient/grupyPosilkowWszystko");
+                var httpResponseMessage = await client.DeleteAsync($"{ObiadekApiBaseAddress}/grupyPosilkowWszystko");
                 if (!httpResponseMessage.IsSuccessStatusCode)
                 {
                     throw new ApplicationException("Usunięcie nie powiodło się (GrupyPosilkow_UsunWszystko).");
@@ -502,7 +502,7 @@ namespace Lorvovia.WywolanieWebApi
         {
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                var response = await client.GetAsync($"https://api.canteen-service.example/api/ObiadekKlient/grupyPosilkowBezInwentaryzacji");
+                var response = await client.GetAsync($"{ObiadekApiBaseAddress}/grupyPosilkowBezInwentaryzacji");
                 if (response.IsSuccessStatusCode)
                 {
                     return await response.Content.ReadAsJsonAsync<GrupyPosilkowDto[]>();
@@ -520,7 +520,7 @@ namespace Lorvovia.WywolanieWebApi
             {
                 try
                 {
-                    var response = await client.GetAsync($"https://api.canteen-service.example/api/ObiadekKlient/grupyPosilkowDajOstatniNrGrupy");
+                    var response = await client.GetAsync($"{ObiadekApiBaseAddress}/grupyPosilkowDajOstatniNrGrupy");
                     if (response.IsSuccessStatusCode)
                     {
                         return await response.Content.ReadAsJsonAsync<int>();
@@ -542,7 +542,7 @@ namespace Lorvovia.WywolanieWebApi
         {
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                var httpResponseMessage = await client.PostAsJsonAsync<KategorieDto>("https://api.canteen-service.example/api/ObiadekKlient/kategorie", pKategorieDto);
+                var httpResponseMessage = await client.PostAsJsonAsync<KategorieDto>($"{ObiadekApiBaseAddress}/kategorie", pKategorieDto);
                 if (httpResponseMessage.IsSuccessStatusCode)
                 {
                     return await httpResponseMessage.Content.ReadAsJsonAsync<KategorieDto>();
@@ -558,7 +558,7 @@ namespace Lorvovia.WywolanieWebApi
         {
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                var httpResponseMessage = await client.PutAsJsonAsync("https://api.canteen-service.example/api/ObiadekKlient/kategorie", pKategorieDto);
+                var httpResponseMessage = await client.PutAsJsonAsync($"{ObiadekApiBaseAddress}/kategorie", pKategorieDto);
                 if (!httpResponseMessage.IsSuccessStatusCode)
                 {
                     throw new ApplicationException("Modyfikacja nie powiodła się (Kategorie_Modyfikuj).");
@@ -605,7 +605,7 @@ namespace Lorvovia.WywolanieWebApi
         {
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                var response = await client.GetAsync($"https://api.canteen-service.example/api/ObiadekKlient/kategorie");
+                var response = await client.GetAsync($"{ObiadekApiBaseAddress}/kategorie");
                 if (response.IsSuccessStatusCode)
                 {
                     return await response.Content.ReadAsJsonAsync<KategorieDto[]>();

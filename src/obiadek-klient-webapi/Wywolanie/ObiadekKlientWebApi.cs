@@ -10,7 +10,7 @@ namespace Dietetyk.WywolanieWebApi
 {
     public class ObiadekKlientWebApi
     {
-        private const string ObiadekApiBaseAddress = "https://api.menu-service.example/api/ObiadekKlient";
+        private static string ObiadekApiBaseAddress => Environment.GetEnvironmentVariable("OBIADEK_API") ?? "https://api.menu-service.example/api/ObiadekKlient";
 
         /// <summary>
         /// Tworzenie HttpClient
@@ -28,7 +28,7 @@ namespace Dietetyk.WywolanieWebApi
             {
                 var destinationUri = new Uri("https://api.menu-service.example");
                 var proxyUri = systemProxy.GetProxy(destinationUri);
-                if (proxyUri.Host != destinationUri.Host)
+                if (proxyUri?.Host != destinationUri.Host)
                 {
                     httpClientHandler.UseProxy = true;
                     httpClientHandler.Proxy = systemProxy;
@@ -129,7 +129,7 @@ namespace Dietetyk.WywolanieWebApi
             {
                 using (HttpClient client = GetHttpClient("", pId))
                 {
-                    string ObiadekKlientDane = "https://tokens.service-host.example/api/Obiadek";
+                    string ObiadekKlientDane = Environment.GetEnvironmentVariable("OBIADEK_TOKENY") ?? "https://tokens.service-host.example/api/Obiadek";
                     string daneKlienta = await client.GetFromJsonAsync<string>(ObiadekKlientDane + "/dajTokenJednorazowy?kodJednorazowy=" + blik);
                     if (daneKlienta != null)
                     {

@@ -1,0 +1,7 @@
+namespace ObiadekKlasyDto.Klient
+{
+    public class SerwisDto
+    {
+        public string Opis { get; set; }
+    }
+}

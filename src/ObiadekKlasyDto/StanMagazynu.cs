@@ -1,0 +1,8 @@
+namespace ObiadekKlasyDto.Klient
+{
+    public class StanMagazynu
+    {
+        public int IdProduktu { get; set; }
+        public decimal Ilosc { get; set; }
+    }
+}
