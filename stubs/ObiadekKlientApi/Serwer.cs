@@ -43,7 +43,8 @@ namespace ObiadekKlientApi
 
         public static string Tekst(this JsonObject r, string nazwa) => r.Pole(nazwa)?.ToString() ?? "";
 
-        public static decimal Liczba(this JsonObject r, string nazwa) => r.Pole(nazwa)?.GetValue<decimal>() ?? 0;
+        public static decimal Liczba(this JsonObject r, string nazwa)
+            => r.Pole(nazwa) is JsonNode n ? decimal.Parse(n.ToString(), CultureInfo.InvariantCulture) : 0;
 
         public static DateTime? Data(this JsonObject r, string nazwa) => r.Pole(nazwa) is JsonNode n ? Dzien(n.ToString()) : null;
 
@@ -84,6 +85,14 @@ namespace ObiadekKlientApi
         }
 
         // --- Typowe punkty końcowe tabeli ---
+
+        /// <summary>POST, PUT i GET wszystkich rekordów pod ścieżką /nazwa (tabela nazwa).</summary>
+        public static void MapujTabele(this IEndpointRouteBuilder api, string nazwa, string numer, params string[] klucz)
+        {
+            api.Dopisz("/" + nazwa, nazwa, numer);
+            api.Zmien("/" + nazwa, nazwa, klucz);
+            api.Lista("/" + nazwa, nazwa);
+        }
 
         /// <summary>POST: zapisuje rekord; pole 'numer' puste lub 0 dostaje kolejny numer.</summary>
         public static void Dopisz(this IEndpointRouteBuilder api, string sciezka, string tabela, string numer = null)
