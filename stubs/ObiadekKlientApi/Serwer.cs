@@ -20,6 +20,8 @@ namespace ObiadekKlientApi
             var app = builder.Build();
             var api = app.MapGroup("/api/ObiadekKlient");
             Slowniki.Mapuj(api);
+            Zakupy.Mapuj(api);
+            Magazyn.Mapuj(api);
             return app;
         }
 
@@ -69,7 +71,7 @@ namespace ObiadekKlientApi
         {
             IEnumerable<JsonObject> wynik = c.Tabela(tabela);
             var parametry = c.Request.Query.Select(q => (q.Key, q.Value.ToString()))
-                .Concat(c.Request.RouteValues.Select(v => (v.Key, v.Value?.ToString())));
+                .Concat(c.Request.RouteValues.Select(v => (v.Key, Uri.UnescapeDataString(v.Value?.ToString() ?? ""))));
             foreach (var (nazwa, wartosc) in parametry)
             {
                 if (nazwa == "" || pomin.Contains(nazwa, StringComparer.OrdinalIgnoreCase))
