@@ -22,6 +22,8 @@ namespace ObiadekKlientApi
             Slowniki.Mapuj(api);
             Zakupy.Mapuj(api);
             Magazyn.Mapuj(api);
+            Posilki.Mapuj(api);
+            Jadlospisy.Mapuj(api);
             return app;
         }
 
@@ -102,7 +104,7 @@ namespace ObiadekKlientApi
             {
                 var rekordy = c.Tabela(tabela);
                 if (numer != null && rekord.Liczba(numer) == 0)
-                    rekord.Ustaw(numer, (int)rekordy.Select(r => r.Liczba(numer)).DefaultIfEmpty().Max() + 1);
+                    rekord.Ustaw(numer, NajwiekszyNumer(rekordy, numer) + 1);
                 rekordy.Add(rekord);
                 return rekord;
             });
@@ -145,6 +147,8 @@ namespace ObiadekKlientApi
 
         /// <summary>GET największego numeru w tabeli (0, gdy jest pusta) powiększonego o 'plus'.</summary>
         public static void Numer(this IEndpointRouteBuilder api, string sciezka, string tabela, string numer, int plus)
-            => api.MapGet(sciezka, (HttpContext c) => (int)c.Tabela(tabela).Select(r => r.Liczba(numer)).DefaultIfEmpty().Max() + plus);
+            => api.MapGet(sciezka, (HttpContext c) => NajwiekszyNumer(c.Tabela(tabela), numer) + plus);
+
+        public static int NajwiekszyNumer(List<JsonObject> rekordy, string numer) => (int)rekordy.Select(r => r.Liczba(numer)).DefaultIfEmpty().Max();
     }
 }
