@@ -24,6 +24,7 @@ namespace ObiadekKlientApi
             Magazyn.Mapuj(api);
             Posilki.Mapuj(api);
             Jadlospisy.Mapuj(api);
+            Dietetyk.Mapuj(app);
             return app;
         }
 
