@@ -55,8 +55,8 @@ namespace ObiadekTesty
         [Fact]
         public async Task PosilkiPowiazane_DoPosilkuIWDniu()
         {
-            foreach (var (typ1, typ2) in new short[][] { new short[] { 1, 2 }, new short[] { 1, 3 }, new short[] { 2, 3 } }.Select(t => (t[0], t[1])))
-                await PosilkiPowiazaneDopisz(baza, Nr, new PosilkiPowiazaneDto { Typ1 = typ1, Typ2 = typ2 });
+            foreach (var (typ1, typ2) in new[] { (1, 2), (1, 3), (2, 3) })
+                await PosilkiPowiazaneDopisz(baza, Nr, new PosilkiPowiazaneDto { Typ1 = (short)typ1, Typ2 = (short)typ2 });
             await PosilkiPowiazaneZmien(baza, Nr, new PosilkiPowiazaneDto { Typ1 = 1, Typ2 = 3 });
             Assert.NotNull(await PosilkiPowiazaneDajObiekt(baza, Nr, 1, 3));
             Assert.Null(await PosilkiPowiazaneDajObiekt(baza, Nr, 3, 1));

@@ -1,3 +1,4 @@
+// Part of the Obiadek WebAPI server stand-in (see Serwer.cs): operators, templates and the plain stand-ins of sign-in, tokens and htmlToPage.
 using System.Net;
 using System.Security.Cryptography;
 using System.Text;

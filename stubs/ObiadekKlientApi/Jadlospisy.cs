@@ -1,3 +1,4 @@
+// Part of the Obiadek WebAPI server stand-in (see Serwer.cs): menus.
 using System.Text.Json.Nodes;
 
 namespace ObiadekKlientApi

@@ -1,3 +1,4 @@
+// Part of the Obiadek WebAPI server stand-in (see Serwer.cs): meals.
 namespace ObiadekKlientApi
 {
     /// <summary>Posiłki wydane (Posilki), ich prognoza (PosilkiNext), posiłki powiązane i zapis serwisu.</summary>

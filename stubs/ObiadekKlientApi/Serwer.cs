@@ -112,15 +112,18 @@ namespace ObiadekKlientApi
 
         /// <summary>PUT: zastępuje rekord o tym samym kluczu (404, gdy go nie ma).</summary>
         public static void Zmien(this IEndpointRouteBuilder api, string sciezka, string tabela, params string[] klucz)
-            => api.MapPut(sciezka, (HttpContext c, JsonObject rekord) =>
-            {
-                var rekordy = c.Tabela(tabela);
-                var i = rekordy.FindIndex(r => klucz.All(k => Rowne(r.Pole(k), rekord.Tekst(k))));
-                if (i < 0)
-                    return Results.NotFound();
-                rekordy[i] = rekord;
-                return Results.Ok(rekord);
-            });
+            => api.MapPut(sciezka, (HttpContext c, JsonObject rekord) => c.Zastap(tabela, rekord, r => klucz.All(k => Rowne(r.Pole(k), rekord.Tekst(k)))));
+
+        /// <summary>Zastępuje rekordem pierwszy rekord, który 'stary' wskazuje (404, gdy go nie ma).</summary>
+        public static IResult Zastap(this HttpContext c, string tabela, JsonObject rekord, Predicate<JsonObject> stary)
+        {
+            var rekordy = c.Tabela(tabela);
+            var i = rekordy.FindIndex(stary);
+            if (i < 0)
+                return Results.NotFound();
+            rekordy[i] = rekord;
+            return Results.Ok(rekord);
+        }
 
         /// <summary>DELETE po kluczu: 404, gdy nie ma takiego rekordu.</summary>
         public static void Usun(this IEndpointRouteBuilder api, string sciezka, string tabela)
@@ -138,7 +141,9 @@ namespace ObiadekKlientApi
 
         /// <summary>GET jednego rekordu (404, gdy go nie ma).</summary>
         public static void Obiekt(this IEndpointRouteBuilder api, string sciezka, string tabela)
-            => api.MapGet(sciezka, (HttpContext c) => c.Wybierz(tabela).FirstOrDefault() is JsonObject r ? Results.Ok(r) : Results.NotFound());
+            => api.MapGet(sciezka, (HttpContext c) => Jeden(c.Wybierz(tabela).FirstOrDefault()));
+
+        public static IResult Jeden(JsonObject rekord) => rekord != null ? Results.Ok(rekord) : Results.NotFound();
 
         public static void Lista(this IEndpointRouteBuilder api, string sciezka, string tabela, string data = null)
             => api.MapGet(sciezka, (HttpContext c) => c.Wybierz(tabela, data));

@@ -1,3 +1,4 @@
+// Part of the Obiadek WebAPI server stand-in (see Serwer.cs): dictionary tables.
 using System.Text.Json.Nodes;
 
 namespace ObiadekKlientApi
@@ -23,8 +24,7 @@ namespace ObiadekKlientApi
                 c.Tabela("podmioty").Add(rekord);
             });
             api.MapGet("/podmiotyObiekt", (HttpContext c)
-                => c.Tabela("podmioty").FirstOrDefault(r => r.Tekst("nrEwid") == c.Request.Headers["NrEwid"].ToString()) is JsonObject r
-                    ? Results.Ok(r) : Results.NotFound());
+                => Serwer.Jeden(c.Tabela("podmioty").FirstOrDefault(r => r.Tekst("nrEwid") == c.Request.Headers["NrEwid"].ToString())));
 
             api.MapujTabele("kategorie", "idKategorii", "idKategorii");
             api.Usun("/kategorie", "kategorie");

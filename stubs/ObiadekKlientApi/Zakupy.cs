@@ -1,3 +1,4 @@
+// Part of the Obiadek WebAPI server stand-in (see Serwer.cs): deliveries, invoices and contracts.
 using System.Text.Json.Nodes;
 
 namespace ObiadekKlientApi
@@ -15,8 +16,7 @@ namespace ObiadekKlientApi
             api.Lista("/dostawy/{dataOd}/{dataDo}", "dostawy", "datapel");
             api.Lista("/dostawyProduktZaOkres", "dostawy", "datapel");
             api.MapGet("/dostawyOstatniaDostawaProduktu/{idProduktu}", (HttpContext c)
-                => c.Wybierz("dostawy").OrderBy(d => d.Data("datapel")).ThenBy(d => d.Liczba("idDostawy")).LastOrDefault() is JsonObject d
-                    ? Results.Ok(d) : Results.NotFound());
+                => Serwer.Jeden(c.Wybierz("dostawy").OrderBy(d => d.Data("datapel")).ThenBy(d => d.Liczba("idDostawy")).LastOrDefault()));
             api.Czy("/dostawyCzyIstniejeDlaProduktu/{idProduktu}", "dostawy");
             api.Czy("/dostawyCzyIstniejeDlaDostawcy/{identDostawcy}", "dostawy");
             api.Czy("/dostawyCzyIstniejeDlaFaktury/{faktura}", "dostawy");
@@ -71,7 +71,7 @@ namespace ObiadekKlientApi
             api.Usun("/faktury", "faktury");
             api.Obiekt("/fakturyObiekt", "faktury");
             api.MapPut("/fakturyModyfikujKlucz", (HttpContext c, JsonObject rekord, int identDostawcy, string fakturaOld)
-                => ZmienKlucz(c, "faktury", rekord, f => f.Liczba("identDostawcy") == identDostawcy && f.Tekst("faktura") == fakturaOld));
+                => c.Zastap("faktury", rekord, f => f.Liczba("identDostawcy") == identDostawcy && f.Tekst("faktura") == fakturaOld));
             api.MapGet("/fakturyDostawyOdDo", (HttpContext c) =>
             {
                 var dostawy = c.Wybierz("dostawy", "datapel");
@@ -111,7 +111,7 @@ namespace ObiadekKlientApi
             api.MapujTabele("fakturyZbiorcze", null, "identDostawcy", "fakturaZbiorcza");
             api.Usun("/fakturyZbiorcze", "fakturyZbiorcze");
             api.Obiekt("/fakturyZbiorczeObiekt", "fakturyZbiorcze");
-            api.MapPut("/fakturyZbiorczeModyfikujKlucz", (HttpContext c, JsonObject rekord, string fakturaZbiorczaOld) => ZmienKlucz(c, "fakturyZbiorcze", rekord,
+            api.MapPut("/fakturyZbiorczeModyfikujKlucz", (HttpContext c, JsonObject rekord, string fakturaZbiorczaOld) => c.Zastap("fakturyZbiorcze", rekord,
                 z => z.Liczba("identDostawcy") == rekord.Liczba("identDostawcy") && z.Tekst("fakturaZbiorcza") == fakturaZbiorczaOld));
             // Zbiorcze wystawione w okresie (z dajDatyNull także te bez daty), każda z wartością dostaw swoich faktur
             api.MapGet("/fakturyZbiorczeSumyWystawioneOdDo", (HttpContext c, DateTime dataOd, DateTime dataDo, bool dajDatyNull)
@@ -161,16 +161,6 @@ namespace ObiadekKlientApi
             => from d in dostawy
                join p in c.Tabela("produkty") on d.Liczba("idProduktu") equals p.Liczba("idProduktu")
                select new DostawaNazwa(d.Liczba("idDostawy"), p.Tekst("nazwa"), d.Liczba("identDostawcy"), d.Tekst("faktura"), d.Data("datapel"));
-
-        private static IResult ZmienKlucz(HttpContext c, string tabela, JsonObject rekord, Func<JsonObject, bool> stary)
-        {
-            var rekordy = c.Tabela(tabela);
-            var i = rekordy.FindIndex(r => stary(r));
-            if (i < 0)
-                return Results.NotFound();
-            rekordy[i] = rekord;
-            return Results.Ok(rekord);
-        }
 
         // Umowy dla przedziału dat: te, których okres (DataOd-DataDo) zachodzi na przedział dataOd-dataDo
         private static List<JsonObject> UmowyWPrzedziale(HttpContext c)
