@@ -51,7 +51,7 @@ namespace ObiadekKlientApi
 
         public static IEnumerable<JsonObject> Wydania(HttpContext c, DateTime doDnia) => c.Tabela("wydanie").Where(w => w.Data("dataPosilku") <= doDnia);
 
-        public static decimal? ProduktWydania(HttpContext c, JsonObject wydanie)
+        private static decimal? ProduktWydania(HttpContext c, JsonObject wydanie)
             => c.Tabela("dostawy").FirstOrDefault(d => d.Liczba("idDostawy") == wydanie.Liczba("idDostawy"))?.Liczba("idProduktu");
     }
 }

@@ -130,12 +130,12 @@ namespace ObiadekKlientApi
             => api.MapDelete(sciezka, (HttpContext c) => UsunWybrane(c, tabela) > 0 ? Results.Ok() : Results.NotFound());
 
         /// <summary>DELETE po filtrze: usuwa wszystkie pasujące rekordy, także żadnego.</summary>
-        public static void UsunWszystkie(this IEndpointRouteBuilder api, string sciezka, string tabela, string data = null)
-            => api.MapDelete(sciezka, (HttpContext c) => UsunWybrane(c, tabela, data));
+        public static void UsunWszystkie(this IEndpointRouteBuilder api, string sciezka, string tabela)
+            => api.MapDelete(sciezka, (HttpContext c) => UsunWybrane(c, tabela));
 
-        private static int UsunWybrane(HttpContext c, string tabela, string data = null)
+        private static int UsunWybrane(HttpContext c, string tabela)
         {
-            var usuwane = c.Wybierz(tabela, data);
+            var usuwane = c.Wybierz(tabela);
             return c.Tabela(tabela).RemoveAll(usuwane.Contains);
         }
 

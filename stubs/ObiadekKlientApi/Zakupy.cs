@@ -133,9 +133,9 @@ namespace ObiadekKlientApi
             api.Lista("/umowyCPVWZZIdCPVWZZ", "umowyCPVWZZ");
         }
 
-        public static decimal Wartosc(IEnumerable<JsonObject> dostawy) => dostawy.Sum(d => d.Liczba("wartosc"));
+        private static decimal Wartosc(IEnumerable<JsonObject> dostawy) => dostawy.Sum(d => d.Liczba("wartosc"));
 
-        public static bool WOkresie(DateTime? data, DateTime od, DateTime doDnia, bool bezDaty) => data is DateTime d ? d >= od && d <= doDnia : bezDaty;
+        private static bool WOkresie(DateTime? data, DateTime od, DateTime doDnia, bool bezDaty) => data is DateTime d ? d >= od && d <= doDnia : bezDaty;
 
         private static IEnumerable<JsonObject> DostawyFaktury(IEnumerable<JsonObject> dostawy, JsonObject f)
             => dostawy.Where(d => d.Liczba("identDostawcy") == f.Liczba("identDostawcy") && d.Tekst("faktura") == f.Tekst("faktura"));
