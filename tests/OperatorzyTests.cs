@@ -51,15 +51,15 @@ namespace ObiadekTesty
         [Fact]
         public async Task WzorceDok_GrupaISymbol()
         {
-            foreach (var (grupa, symbol) in new[] { ("FAK", "F1"), ("FAK", "F2"), ("ZAM", "F1") })
+            foreach (var (grupa, symbol) in new[] { ("Wydruki A4+", "F1"), ("Wydruki A4+", "F2"), ("Koszty & normy", "F1") })
                 await WzorceDok_Dopisz(baza, Nr, new WzorceDokDto { GrupaDok = grupa, Symbol = symbol, Tresc = "<p>" + symbol + "</p>" });
-            var zmieniony = new WzorceDokDto { Ident = 2, GrupaDok = "FAK", Symbol = "F2", Tresc = "<p>nowa</p>" };
+            var zmieniony = new WzorceDokDto { Ident = 2, GrupaDok = "Wydruki A4+", Symbol = "F2", Tresc = "<p>nowa</p>" };
             Assert.Equal("<p>nowa</p>", (await WzorceDok_Modyfikuj(baza, Nr, zmieniony)).Tresc);
             Assert.Equal("<p>nowa</p>", (await WzorceDok_DajObiekt(baza, Nr, 2)).Tresc);
-            Assert.True(await WzorceDok_CzyIstnieje(baza, Nr, "ZAM", "F1"));
-            Assert.False(await WzorceDok_CzyIstnieje(baza, Nr, "ZAM", "F2"));
+            Assert.True(await WzorceDok_CzyIstnieje(baza, Nr, "Koszty & normy", "F1"));
+            Assert.False(await WzorceDok_CzyIstnieje(baza, Nr, "Koszty & normy", "F2"));
             await WzorceDok_Usun(baza, Nr, 1);
-            Assert.Equal(new[] { 2 }, (await WzorceDok_DajGrupa(baza, Nr, "FAK")).Select(w => w.Ident));
+            Assert.Equal(new[] { 2 }, (await WzorceDok_DajGrupa(baza, Nr, "Wydruki A4+")).Select(w => w.Ident));
         }
 
         [Fact]

@@ -65,23 +65,23 @@ namespace ObiadekTesty
         [Fact]
         public async Task GrupyNorm_KluczGrupaNorm()
         {
-            await GrupyNorm_Dopisz(baza, Nr, new GrupyNormDto { GrupaNorm = "D", Nazwa = "Dzieci" });
-            await GrupyNorm_Dopisz(baza, Nr, new GrupyNormDto { GrupaNorm = "M", Nazwa = "Młodzież" });
-            await GrupyNorm_Zmien(baza, Nr, new GrupyNormDto { GrupaNorm = "M", Nazwa = "Dorośli" });
-            Assert.Equal("Dorośli", (await GrupyNorm_DajObiekt(baza, Nr, "M")).Nazwa);
-            await GrupyNorm_Usun(baza, Nr, "D");
-            Assert.Equal(new[] { "M" }, (await GrupyNorm_DajWszystko(baza, Nr)).Select(g => g.GrupaNorm));
+            await GrupyNorm_Dopisz(baza, Nr, new GrupyNormDto { GrupaNorm = "D&M", Nazwa = "Dzieci" });
+            await GrupyNorm_Dopisz(baza, Nr, new GrupyNormDto { GrupaNorm = "65+", Nazwa = "Młodzież" });
+            await GrupyNorm_Zmien(baza, Nr, new GrupyNormDto { GrupaNorm = "65+", Nazwa = "Dorośli" });
+            Assert.Equal("Dorośli", (await GrupyNorm_DajObiekt(baza, Nr, "65+")).Nazwa);
+            await GrupyNorm_Usun(baza, Nr, "D&M");
+            Assert.Equal(new[] { "65+" }, (await GrupyNorm_DajWszystko(baza, Nr)).Select(g => g.GrupaNorm));
         }
 
         [Fact]
         public async Task GrupyPosilkow_FiltryIUsuwanie()
         {
             await GrupyPosilkow_Dopisz(baza, Nr, new GrupyPosilkowDto { IdGrupy = 1, GrupaNorm = "D" });
-            await GrupyPosilkow_Dopisz(baza, Nr, new GrupyPosilkowDto { IdGrupy = 4, GrupaNorm = "M", Inwentaryzacja = true });
-            await GrupyPosilkow_Dopisz(baza, Nr, new GrupyPosilkowDto { IdGrupy = 3, GrupaNorm = "M" });
+            await GrupyPosilkow_Dopisz(baza, Nr, new GrupyPosilkowDto { IdGrupy = 4, GrupaNorm = "65+", Inwentaryzacja = true });
+            await GrupyPosilkow_Dopisz(baza, Nr, new GrupyPosilkowDto { IdGrupy = 3, GrupaNorm = "65+" });
             await GrupyPosilkow_Modyfikuj(baza, Nr, new GrupyPosilkowDto { IdGrupy = 3, GrupaNorm = "S" });
             Assert.Equal("S", (await GrupyPosilkow_DajObiekt(baza, Nr, 3)).GrupaNorm);
-            Assert.True(await GrupyPosilkow_CzyIstniejeGrupaNorm(baza, Nr, "M"));
+            Assert.True(await GrupyPosilkow_CzyIstniejeGrupaNorm(baza, Nr, "65+"));
             Assert.False(await GrupyPosilkow_CzyIstniejeGrupaNorm(baza, Nr, "X"));
             Assert.Equal(new[] { 1, 3 }, (await GrupyPosilkow_DajWszystkoBezInwentaryzacji(baza, Nr)).Select(g => g.IdGrupy));
             Assert.Equal(4, await GrupyPosilkow_DajOstatniNrGrupy(baza, Nr));
@@ -224,11 +224,11 @@ namespace ObiadekTesty
         [Fact]
         public async Task Dostawcy_NumeracjaINazwa()
         {
-            Assert.Equal(1, (await Dostawcy_Dopisz(baza, Nr, new DostawcyDto { Nazwa = "Piekarnia" })).IdentDostawcy);
+            Assert.Equal(1, (await Dostawcy_Dopisz(baza, Nr, new DostawcyDto { Nazwa = "Piekarnia / Ekofarma" })).IdentDostawcy);
             Assert.Equal(2, (await Dostawcy_Dopisz(baza, Nr, new DostawcyDto { Nazwa = "Mleczarnia" })).IdentDostawcy);
             await Dostawcy_Zmien(baza, Nr, new DostawcyDto { IdentDostawcy = 2, Nazwa = "Spółdzielnia" });
             Assert.Equal("Spółdzielnia", (await Dostawcy_DajObiekt(baza, Nr, 2)).Nazwa);
-            Assert.Equal(1, (await Dostawcy_DajObiektNazwa(baza, Nr, "Piekarnia")).IdentDostawcy);
+            Assert.Equal(1, (await Dostawcy_DajObiektNazwa(baza, Nr, "Piekarnia / Ekofarma")).IdentDostawcy);
             await Dostawcy_Usun(baza, Nr, 1);
             Assert.Equal(new[] { 2 }, (await Dostawcy_DajWszystko(baza, Nr)).Select(d => d.IdentDostawcy));
         }

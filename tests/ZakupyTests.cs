@@ -232,15 +232,15 @@ namespace ObiadekTesty
         [Fact]
         public async Task UmowyRamowe_PrzedzialDat()
         {
-            await UmowyRamoweDopisz(baza, Nr, new UmowyRamoweDto { IdUmowy = "U1", IdentDostawcy = 1, DataOd = D1, DataDo = D1.AddDays(5) });
+            await UmowyRamoweDopisz(baza, Nr, new UmowyRamoweDto { IdUmowy = "UR/R&K/2024", IdentDostawcy = 1, DataOd = D1, DataDo = D1.AddDays(5) });
             await UmowyRamoweDopisz(baza, Nr, new UmowyRamoweDto { IdUmowy = "U2", IdentDostawcy = 2, DataOd = D1, DataDo = D3 });
-            await UmowyRamoweDopisz(baza, Nr, new UmowyRamoweDto { IdUmowy = "U3", IdentDostawcy = 1, DataOd = D2, DataDo = D3 });
-            await UmowyRamoweZmien(baza, Nr, new UmowyRamoweDto { IdUmowy = "U3", IdentDostawcy = 1, DataOd = D2.AddDays(1), DataDo = D3 });
-            Assert.Equal(D2.AddDays(1), (await UmowyRamoweDajObiekt(baza, Nr, "U3")).DataOd);
+            await UmowyRamoweDopisz(baza, Nr, new UmowyRamoweDto { IdUmowy = "U3+B", IdentDostawcy = 1, DataOd = D2, DataDo = D3 });
+            await UmowyRamoweZmien(baza, Nr, new UmowyRamoweDto { IdUmowy = "U3+B", IdentDostawcy = 1, DataOd = D2.AddDays(1), DataDo = D3 });
+            Assert.Equal(D2.AddDays(1), (await UmowyRamoweDajObiekt(baza, Nr, "U3+B")).DataOd);
             Assert.Equal(new[] { "U2" }, (await UmowyRamoweDajWszystkoDlaPrzedzialuDat(baza, Nr, D2, D2)).Select(u => u.IdUmowy));
-            Assert.Equal(new[] { "U1" }, (await UmowyRamoweDajWszystkoDlaDostawcyPrzedzialuDat(baza, Nr, 1, D1, D2)).Select(u => u.IdUmowy));
-            await UmowyRamoweUsun(baza, Nr, "U1");
-            Assert.Equal(new[] { "U2", "U3" }, (await UmowyRamoweDajWszystko(baza, Nr)).Select(u => u.IdUmowy));
+            Assert.Equal(new[] { "UR/R&K/2024" }, (await UmowyRamoweDajWszystkoDlaDostawcyPrzedzialuDat(baza, Nr, 1, D1, D2)).Select(u => u.IdUmowy));
+            await UmowyRamoweUsun(baza, Nr, "UR/R&K/2024");
+            Assert.Equal(new[] { "U2", "U3+B" }, (await UmowyRamoweDajWszystko(baza, Nr)).Select(u => u.IdUmowy));
         }
 
         [Fact]

@@ -195,7 +195,7 @@ namespace Lorvovia.WywolanieWebApi
 			HttpClient client = GetHttpClient(pIdObiadek, pId);
 			try
 			{
-				var url = $"{ObiadekApiBaseAddress}/dostawcyNazwa/{idDostawcy}";
+				var url = $"{ObiadekApiBaseAddress}/dostawcyNazwa/{Uri.EscapeDataString(idDostawcy)}";
 
 				var response = await client.GetAsync(url);
 

@@ -124,7 +124,7 @@ namespace Lorvovia.WywolanieWebApi
 
             try
             {
-                var response = await client.GetAsync(ObiadekApiBaseAddress + "/umowaRamowaObiekt?idUmowy=" + pIdUmowy);
+                var response = await client.GetAsync(ObiadekApiBaseAddress + "/umowaRamowaObiekt?idUmowy=" + Uri.EscapeDataString(pIdUmowy));
 
                 if (response.IsSuccessStatusCode)
                     return await response.Content.ReadAsJsonAsync<UmowyRamoweDto>();
@@ -193,7 +193,7 @@ namespace Lorvovia.WywolanieWebApi
         public static async Task UmowyRamoweUsun(string pIdObiadek, int pId, string pIdUmowy)
         {
             using var client = GetHttpClient(pIdObiadek, pId);
-            var response = await client.DeleteAsync(ObiadekApiBaseAddress + "/umowaRamowa?&IdUmowy=" + pIdUmowy);
+            var response = await client.DeleteAsync(ObiadekApiBaseAddress + "/umowaRamowa?&IdUmowy=" + Uri.EscapeDataString(pIdUmowy));
 
             if (!response.IsSuccessStatusCode)
                 throw new ApplicationException("Usunięcie nie powiodło się");

@@ -340,7 +340,7 @@ namespace Lorvovia.WywolanieWebApi
         {
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                var httpResponseMessage = await client.DeleteAsync($"{ObiadekApiBaseAddress}/grupyNorm?grupaNorm={pGrupaNorm}");
+                var httpResponseMessage = await client.DeleteAsync($"{ObiadekApiBaseAddress}/grupyNorm?grupaNorm={Uri.EscapeDataString(pGrupaNorm)}");
                 if (!httpResponseMessage.IsSuccessStatusCode)
                 {
                     throw new ApplicationException("Usunięcie nie powiodło się (GrupyNorm_Usun).");
@@ -354,7 +354,7 @@ namespace Lorvovia.WywolanieWebApi
             {
                 try
                 {
-                    var response = await client.GetAsync($"{ObiadekApiBaseAddress}/grupyNormObiekt?grupaNorm={pGrupaNorm}");
+                    var response = await client.GetAsync($"{ObiadekApiBaseAddress}/grupyNormObiekt?grupaNorm={Uri.EscapeDataString(pGrupaNorm)}");
                     if (response.IsSuccessStatusCode)
                     {
                         return await response.Content.ReadAsJsonAsync<GrupyNormDto>();
@@ -469,7 +469,7 @@ namespace Lorvovia.WywolanieWebApi
             {
                 try
                 {
-                    var response = await client.GetAsync($"{ObiadekApiBaseAddress}/grupyPosilkowCzyGrupaNorm?grupaNorm={pGrupaNorm}");
+                    var response = await client.GetAsync($"{ObiadekApiBaseAddress}/grupyPosilkowCzyGrupaNorm?grupaNorm={Uri.EscapeDataString(pGrupaNorm)}");
                     if (response.IsSuccessStatusCode)
                     {
                         return await response.Content.ReadAsJsonAsync<bool>();

@@ -241,7 +241,7 @@ namespace Dietetyk.WywolanieWebApi
             {
                 try
                 {
-                    WzorceDokDto[] data = await client.GetFromJsonAsync<WzorceDokDto[]>(ObiadekApiBaseAddress + "/wzorceDokGrupa?grupaDok=" + pGrupaDok);
+                    WzorceDokDto[] data = await client.GetFromJsonAsync<WzorceDokDto[]>(ObiadekApiBaseAddress + "/wzorceDokGrupa?grupaDok=" + Uri.EscapeDataString(pGrupaDok));
                     return data ?? Array.Empty<WzorceDokDto>();
                 }
                 catch (Exception)
@@ -261,7 +261,7 @@ namespace Dietetyk.WywolanieWebApi
                 bool data = false;
                 using (HttpClient client = GetHttpClient(pIdObiadek, pId))
                 {
-                    data = await client.GetFromJsonAsync<bool>(ObiadekApiBaseAddress + "/wzorceDokCzyIstnieje?grupaDok=" + pGrupaDok + "&symbol=" + pSymbol);
+                    data = await client.GetFromJsonAsync<bool>(ObiadekApiBaseAddress + "/wzorceDokCzyIstnieje?grupaDok=" + Uri.EscapeDataString(pGrupaDok) + "&symbol=" + Uri.EscapeDataString(pSymbol));
                 }
                 return data;
             }
