@@ -62,12 +62,12 @@ namespace ObiadekTesty
         }
 
         [Fact]
-        public async Task Dietetyk_NieudaneWywolanie_NullBezWyjatku()
+        public async Task Dietetyk_NieudaneWywolanie_NullAUsuniecieWyjatek()
         {
             await DTTDania_Dopisz(baza, Nr, new DTTDaniaDto { Nazwa = "Zupa" });
             Assert.Null(await DTTDania_DajObiekt(baza, Nr, 9));
             Assert.Null(await DTTDania_Modyfikuj(baza, Nr, new DTTDaniaDto { Ident = 9 }));
-            await DTTDania_Usun(baza, Nr, 9);
+            await Assert.ThrowsAsync<ApplicationException>(() => DTTDania_Usun(baza, Nr, 9));
             Assert.Single(await DTTDania_DajWszystko(baza, Nr));
         }
     }

@@ -22,12 +22,13 @@ namespace ObiadekKlientApi
             // Zastępnik logowania: login operatora przy zgodnym loginie i haśle, "" w innym razie
             api.MapGet("/operatorLogin", (HttpContext c, string login, string password)
                 => Results.Json(c.Tabela("operatorzy").Any(o => o.Tekst("login") == login && o.Tekst("haslo") == password) ? login : ""));
+            // Zmiana hasła: false, gdy nie ma operatora o tym loginie
             api.MapGet("/operatorZmienHaslo", (HttpContext c, string login, string newPassword) =>
             {
                 if (c.Tabela("operatorzy").FirstOrDefault(o => o.Tekst("login") == login) is not JsonObject operatorDb)
-                    return Results.NotFound();
+                    return false;
                 operatorDb.Ustaw("haslo", newPassword);
-                return Results.Json(true);
+                return true;
             });
 
             api.Dopisz("/wzorceDok", "wzorceDok", "ident");

@@ -111,7 +111,8 @@ namespace Dietetyk.WywolanieWebApi
             {
                 using (HttpClient client = GetHttpClient(pIdObiadek, pId))
                 {
-                    await client.GetFromJsonAsync<bool>(ObiadekApiBaseAddress + "/operatorZmienHaslo?login=" + Uri.EscapeDataString(pLogin) + "&newPassword=" + Uri.EscapeDataString(pHaslo));
+                    if (!await client.GetFromJsonAsync<bool>(ObiadekApiBaseAddress + "/operatorZmienHaslo?login=" + Uri.EscapeDataString(pLogin) + "&newPassword=" + Uri.EscapeDataString(pHaslo)))
+                        return false;
                 }
             }
             catch (Exception)
@@ -212,6 +213,7 @@ namespace Dietetyk.WywolanieWebApi
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -363,6 +365,7 @@ namespace Dietetyk.WywolanieWebApi
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -382,6 +385,7 @@ namespace Dietetyk.WywolanieWebApi
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -460,11 +464,16 @@ namespace Dietetyk.WywolanieWebApi
             {
                 using (HttpClient client = GetHttpClient(pIdObiadek, pId))
                 {
-                    await client.PostAsJsonAsync<object>($"{ObiadekApiBaseAddress}/dttJadlospisyDopiszGrupaDzien?grupa={pGrupa}&naDzien={pNaDzien.ToString("yyyy-MM-dd")}", null);
+                    HttpResponseMessage response = await client.PostAsJsonAsync<object>($"{ObiadekApiBaseAddress}/dttJadlospisyDopiszGrupaDzien?grupa={pGrupa}&naDzien={pNaDzien.ToString("yyyy-MM-dd")}", null);
+                    if (!response.IsSuccessStatusCode)
+                    {
+                        throw new ApplicationException("Dopisywanie nie udało się (DTTJadlospisy_DopiszGrupaDzien).");
+                    }
                 }
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -535,6 +544,7 @@ namespace Dietetyk.WywolanieWebApi
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -657,6 +667,7 @@ namespace Dietetyk.WywolanieWebApi
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
