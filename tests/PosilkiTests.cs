@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Net.Http;
 using System.Threading.Tasks;
 using ObiadekKlasyDto.Klient;
 using ObiadekKlientApi;
@@ -31,6 +32,8 @@ namespace ObiadekTesty
             Assert.Equal((true, false), (await Posilki_CzyGrupa(baza, Nr, 2), await Posilki_CzyGrupa(baza, Nr, 3)));
             Assert.Equal((true, false), (await Posilki_CzyPosilek(baza, Nr, 2), await Posilki_CzyPosilek(baza, Nr, 3)));
             Assert.Equal((true, false), (await Posilki_CzyNorma(baza, Nr, 7), await Posilki_CzyNorma(baza, Nr, 9)));
+            await Assert.ThrowsAsync<ApplicationException>(() => Posilki_CzyGrupa("", Nr, 2));
+            await Assert.ThrowsAsync<ApplicationException>(() => Posilki_CzyNorma("", Nr, 7));
             Assert.Equal(new[] { 2 }, (await Posilki_GrupaDzien(baza, Nr, D1, 2)).Select(p => p.Typ));
             await Posilki_Usun(baza, Nr, D1, 1);
             Assert.Equal(new[] { (D1, 2), (D2, 1) }, (await Posilki_DajWszystko(baza, Nr)).Select(p => (p.DataPosilku, p.Typ)));
@@ -44,6 +47,7 @@ namespace ObiadekTesty
             await PosilkiNext_Modyfikuj(baza, Nr, new PosilkiNextDto { DataPosilku = D3, Typ = 1, IdGrupyPosilkow = 3 });
             Assert.Equal(3, (await PosilkiNext_DajObiekt(baza, Nr, D3, 1)).IdGrupyPosilkow);
             Assert.Equal((true, false), (await PosilkiNext_CzyDlaGrupy(baza, Nr, 2), await PosilkiNext_CzyDlaGrupy(baza, Nr, 4)));
+            await Assert.ThrowsAsync<ApplicationException>(() => PosilkiNext_CzyDlaGrupy("", Nr, 2));
             Assert.Equal((true, false), (await PosilkiNext_CzyDataPosilku(baza, Nr, D2), await PosilkiNext_CzyDataPosilku(baza, Nr, D3.AddDays(1))));
             Assert.Equal(new[] { 1, 2 }, (await PosilkiNext_NaDzien(baza, Nr, D1)).Select(p => p.Typ));
             Assert.Equal(new[] { 2 }, (await PosilkiNext_NaDzienGrupa(baza, Nr, D1, 2)).Select(p => p.Typ));
@@ -82,6 +86,8 @@ namespace ObiadekTesty
             Assert.Equal(7, (await Wydanie_DajObiekt(baza, Nr, D3, 1, 1)).Ilosc);
             Assert.Equal((true, false), (await Wydanie_CzyIstniejeIdDostawy(baza, Nr, 2), await Wydanie_CzyIstniejeIdDostawy(baza, Nr, 9)));
             Assert.Equal((true, false), (await Wydanie_CzyIstniejeDataPosilku(baza, Nr, D2), await Wydanie_CzyIstniejeDataPosilku(baza, Nr, D3.AddDays(1))));
+            await Assert.ThrowsAsync<ApplicationException>(() => Wydanie_CzyIstniejeIdDostawy("", Nr, 2));
+            await Assert.ThrowsAsync<ApplicationException>(() => Wydanie_CzyIstniejeDataPosilku("", Nr, D2));
             Assert.Equal(new[] { 2 }, (await Wydanie_DlaPosilkuProduktu(baza, Nr, D1, 1, 2)).Select(w => w.IdDostawy));
             Assert.Equal(new[] { D1, D2 }, (await Wydanie_ZDostawyZaOkres(baza, Nr, 1, D1, D2)).Select(w => w.DataPosilku));
             Assert.Equal(new[] { 5m, 7m }, (await Wydanie_ZaOkres(baza, Nr, D2, D3)).Select(w => w.Ilosc));
@@ -133,6 +139,7 @@ namespace ObiadekTesty
             await ZapiszSerwis(baza, Nr, new SerwisDto { Opis = "kopia bazy" });
             await ZapiszSerwis(baza, Nr, new SerwisDto { Opis = "aktualizacja" });
             Assert.Equal(new[] { "kopia bazy", "aktualizacja" }, Serwer.Tabela(baza, "serwis").Select(s => s.Tekst("opis")));
+            await Assert.ThrowsAsync<HttpRequestException>(() => ZapiszSerwis("", Nr, new SerwisDto { Opis = "kopia bazy" }));
         }
 
         [Fact]

@@ -83,6 +83,7 @@ namespace ObiadekTesty
             Assert.Equal("S", (await GrupyPosilkow_DajObiekt(baza, Nr, 3)).GrupaNorm);
             Assert.True(await GrupyPosilkow_CzyIstniejeGrupaNorm(baza, Nr, "65+"));
             Assert.False(await GrupyPosilkow_CzyIstniejeGrupaNorm(baza, Nr, "X"));
+            await Assert.ThrowsAsync<ApplicationException>(() => GrupyPosilkow_CzyIstniejeGrupaNorm("", Nr, "65+"));
             Assert.Equal(new[] { 1, 3 }, (await GrupyPosilkow_DajWszystkoBezInwentaryzacji(baza, Nr)).Select(g => g.IdGrupy));
             Assert.Equal(4, await GrupyPosilkow_DajOstatniNrGrupy(baza, Nr));
             await GrupyPosilkow_Usun(baza, Nr, 4);
@@ -103,6 +104,8 @@ namespace ObiadekTesty
             Assert.Equal(new short[] { 1, 2 }, (await DefPosilkow_DajWszystkoGrupa(baza, Nr, 1)).Select(d => d.Typ));
             Assert.Equal(2, (await DefPosilkow_DajObiekt(baza, Nr, 3)).IdGrupy);
             Assert.Equal(3, await DefPosilkow_DajOstatniNrPosilku(baza, Nr));
+            await Assert.ThrowsAsync<ApplicationException>(() => DefPosilkow_DajOstatniNrPosilku("", Nr));
+            await Assert.ThrowsAsync<ApplicationException>(() => DefPosilkow_DajSumeSpozyciaWGrupie("", Nr, 1));
             await DefPosilkow_Usun(baza, Nr, 3);
             Assert.Equal(2, (await DefPosilkow_DajWszystko(baza, Nr)).Length);
         }

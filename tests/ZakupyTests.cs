@@ -79,6 +79,9 @@ namespace ObiadekTesty
             Assert.True(await Dostawy_CzyIstniejeDlaDostawcy(baza, Nr, 2));
             Assert.True(await Dostawy_CzyIstniejeDlaFaktury(baza, Nr, "FV/2"));
             Assert.False(await Dostawy_CzyIstniejeDlaFaktury(baza, Nr, "FV/9"));
+            await Assert.ThrowsAsync<ApplicationException>(() => Dostawy_CzyIstniejeDlaProduktu("", Nr, 2));
+            await Assert.ThrowsAsync<ApplicationException>(() => Dostawy_CzyIstniejeDlaDostawcy("", Nr, 2));
+            await Assert.ThrowsAsync<ApplicationException>(() => Dostawy_CzyIstniejeDlaFaktury("", Nr, "FV/2"));
             Assert.Equal(new[] { 1, 2 }, Id(await Dostawy_DajDlaProduktu(baza, Nr, 1)));
             Assert.Equal(new[] { 1, 3 }, Id(await Dostawy_PozycjeDoFaktury(baza, Nr, 1, "FV/1")));
             await Dostawy_Usun(baza, Nr, 1);
@@ -93,6 +96,7 @@ namespace ObiadekTesty
             await Dostawa(1, 1, "F1", D3, 1, 70);
             await Dostawa(2, 1, "F1", D2, 1, 9);
             Assert.Equal(150m, await Dostawy_WartoscCPVWZZ(baza, Nr, 1, D1, D2));
+            await Assert.ThrowsAsync<ApplicationException>(() => Dostawy_WartoscCPVWZZ("", Nr, 1, D1, D2));
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using ObiadekKlasyDto.Klient;
 using System;
+using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
@@ -87,10 +88,12 @@ namespace Lorvovia.WywolanieWebApi
 					var dostawyKorektyDto = await response.Content.ReadAsJsonAsync<DostawyKorektyDto>();
 					return dostawyKorektyDto;
 				}
-				throw new ApplicationException($"Funkcja nie powiodła się (DostawyKorekty_DajObiekt)");
+				if (response.StatusCode != HttpStatusCode.NotFound)
+					throw new ApplicationException($"Funkcja nie powiodła się (DostawyKorekty_DajObiekt)");
 			}
 			catch
 			{
+				throw;
 			}
 			finally
 			{
@@ -177,10 +180,12 @@ namespace Lorvovia.WywolanieWebApi
 					var dostawcyDto = await response.Content.ReadAsJsonAsync<DostawcyDto>();
 					return dostawcyDto;
 				}
-				throw new ApplicationException($"Funkcja nie powiodła się (Dostawcy_DajObiekt)");
+				if (response.StatusCode != HttpStatusCode.NotFound)
+					throw new ApplicationException($"Funkcja nie powiodła się (Dostawcy_DajObiekt)");
 			}
 			catch
 			{
+				throw;
 			}
 			finally
 			{
@@ -204,10 +209,12 @@ namespace Lorvovia.WywolanieWebApi
 					var dostawcyDto = await response.Content.ReadAsJsonAsync<DostawcyDto>();
 					return dostawcyDto;
 				}
-				throw new ApplicationException($"Funkcja nie powiodła się (Dostawcy_DajObiekt)");
+				if (response.StatusCode != HttpStatusCode.NotFound)
+					throw new ApplicationException($"Funkcja nie powiodła się (Dostawcy_DajObiekt)");
 			}
 			catch
 			{
+				throw;
 			}
 			finally
 			{
@@ -327,10 +334,12 @@ namespace Lorvovia.WywolanieWebApi
 					var fakturyDto = await response.Content.ReadAsJsonAsync<FakturyDto>();
 					return fakturyDto;
 				}
-				throw new ApplicationException($"Funkcja nie powiodła się (Faktury_DajObiekt)");
+				if (response.StatusCode != HttpStatusCode.NotFound)
+					throw new ApplicationException($"Funkcja nie powiodła się (Faktury_DajObiekt)");
 			}
 			catch
 			{
+				throw;
 			}
 			finally
 			{
@@ -554,10 +563,12 @@ namespace Lorvovia.WywolanieWebApi
 					var fakturyKorektyDto = await response.Content.ReadAsJsonAsync<FakturyKorektyDto>();
 					return fakturyKorektyDto;
 				}
-				throw new ApplicationException($"Funkcja nie powiodła się (FakturyKorekty_DajObiekt)");
+				if (response.StatusCode != HttpStatusCode.NotFound)
+					throw new ApplicationException($"Funkcja nie powiodła się (FakturyKorekty_DajObiekt)");
 			}
 			catch
 			{
+				throw;
 			}
 			finally
 			{

@@ -1,6 +1,7 @@
 using AspNetCore.Http.Extensions;
 using ObiadekKlasyDto.Klient;
 using System;
+using System.Net;
 using System.Threading.Tasks;
 
 namespace Lorvovia.WywolanieWebApi
@@ -18,7 +19,7 @@ namespace Lorvovia.WywolanieWebApi
                 var response = await client.PostAsJsonAsync(ObiadekApiBaseAddress + "/Serwis", pSerwisDto);
                 response.EnsureSuccessStatusCode();
             }
-            catch { }
+            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
@@ -67,9 +68,10 @@ namespace Lorvovia.WywolanieWebApi
                 if (response.IsSuccessStatusCode)
                     return await response.Content.ReadAsJsonAsync<UmowyCPVWZZDto>();
                     
-                throw new ApplicationException("Funkcja nie powiodła się (UmowyCPVWZZ_DajObiekt)");
+                if (response.StatusCode != HttpStatusCode.NotFound)
+                    throw new ApplicationException("Funkcja nie powiodła się (UmowyCPVWZZ_DajObiekt)");
             }
-            catch { }
+            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
@@ -128,8 +130,11 @@ namespace Lorvovia.WywolanieWebApi
 
                 if (response.IsSuccessStatusCode)
                     return await response.Content.ReadAsJsonAsync<UmowyRamoweDto>();
+
+                if (response.StatusCode != HttpStatusCode.NotFound)
+                    throw new ApplicationException("Funkcja nie powiodła się (UmowyRamoweDajObiekt)");
             }
-            catch { }
+            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
@@ -241,9 +246,10 @@ namespace Lorvovia.WywolanieWebApi
                 if (response.IsSuccessStatusCode)
                     return await response.Content.ReadAsJsonAsync<WydanieDto>();
 
-                throw new ApplicationException("Funkcja nie powiodła się (Wydanie_DajObiekt)");
+                if (response.StatusCode != HttpStatusCode.NotFound)
+                    throw new ApplicationException("Funkcja nie powiodła się (Wydanie_DajObiekt)");
             }
-            catch { }
+            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
@@ -277,15 +283,12 @@ namespace Lorvovia.WywolanieWebApi
 
                 throw new ApplicationException("Funkcja nie powiodła się (Wydanie_CzyIstniejeIdDostawy)");
             }
-            catch { }
+            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
                 client.Dispose();
             }
-
-            return false;
-
         }
 
         public static async Task<bool> Wydanie_CzyIstniejeDataPosilku(string pIdObiadek, int pId, DateTime pDataPosilku)
@@ -301,14 +304,12 @@ namespace Lorvovia.WywolanieWebApi
 
                 throw new ApplicationException("Funkcja nie powiodła się (Wydanie_CzyIstniejeDataPosilku)");
             }
-            catch { }
+            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
                 client.Dispose();
             }
-
-            return false;
         }
 
         public static async Task<WydanieDto[]> Wydanie_DlaPosilkuProduktu(string pIdObiadek, int pId, DateTime pDataPosilku, int pTyp, int pIdProduktu)
@@ -408,10 +409,11 @@ namespace Lorvovia.WywolanieWebApi
                 if (response.IsSuccessStatusCode)
                     return await response.Content.ReadAsJsonAsync<WydanieNextDto>();
 
-                throw new ApplicationException("Funkcja nie powiodła się (WydanieNext_DajObiekt)");
+                if (response.StatusCode != HttpStatusCode.NotFound)
+                    throw new ApplicationException("Funkcja nie powiodła się (WydanieNext_DajObiekt)");
 
             }
-            catch { }
+            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
@@ -457,9 +459,10 @@ namespace Lorvovia.WywolanieWebApi
                 if (response.IsSuccessStatusCode)
                     return await response.Content.ReadAsJsonAsync<DTTDaniaDto>();
 
-                throw new ApplicationException("Funkcja nie powiodła się (DTTDania_DajObiekt)");
+                if (response.StatusCode != HttpStatusCode.NotFound)
+                    throw new ApplicationException("Funkcja nie powiodła się (DTTDania_DajObiekt)");
             }
-            catch { }
+            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
@@ -483,14 +486,12 @@ namespace Lorvovia.WywolanieWebApi
                 throw new ApplicationException("Funkcja nie powiodła się (DTTJadlospisy_GrupaNaDzien)");
 
             }
-            catch { }
+            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
                 client.Dispose();
             }
-
-            return null;
         }
 
         #endregion DTT

@@ -378,13 +378,12 @@ namespace Lorvovia.WywolanieWebApi
                     throw new ApplicationException("Funkcja nie powiodła się (DefPosilkow_DajOstatniNrPosilku");
                 }
             }
-            catch { }
+            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
                 client.Dispose();
             }
-            return 0;
         }
 
         /// <summary>
@@ -413,7 +412,7 @@ namespace Lorvovia.WywolanieWebApi
                     throw new ApplicationException("Funkcja nie powiodła się (DefPosilkow_DajSumeSpozyciaWGrupie");
                 }
             }
-            catch { result = 0;}
+            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
@@ -791,13 +790,12 @@ namespace Lorvovia.WywolanieWebApi
                     throw new ApplicationException("Funkcja nie powiodła się (Dostawy_CzyIstniejeDlaProduktu)");
                 }
             }
-            catch { }
+            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
                 client.Dispose();
             }
-            return false;
         }
 
         /// <summary>
@@ -825,13 +823,12 @@ namespace Lorvovia.WywolanieWebApi
                     throw new ApplicationException("Funkcja nie powiodła się (Dostawy_CzyIstniejeDlaDostawcy)");
                 }
             }
-            catch { }
+            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
                 client.Dispose();
             }
-            return false;
         }
 
         /// <summary>
@@ -859,13 +856,12 @@ namespace Lorvovia.WywolanieWebApi
                     throw new ApplicationException("Funkcja nie powiodła się (Dostawy_CzyIstniejeDlaFaktury)");
                 }
             }
-            catch { }
+            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
                 client.Dispose();
             }
-            return false;
         }
 
         /// <summary>
@@ -898,13 +894,12 @@ namespace Lorvovia.WywolanieWebApi
                     throw new ApplicationException("Funkcja nie powiodła się (Dostawy_WartoscCPVWZZ");
                 }
             }
-            catch { }
+            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
                 client.Dispose();
             }
-            return 0;
         }
 
         /// <summary>

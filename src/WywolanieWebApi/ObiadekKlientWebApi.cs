@@ -481,9 +481,9 @@ namespace Lorvovia.WywolanieWebApi
                 }
                 catch
                 {
+                    throw;
                 }
             }
-            return false;
         }
 
         public static async Task GrupyPosilkow_UsunWszystko(string pIdObiadek, int pId)
@@ -532,9 +532,9 @@ namespace Lorvovia.WywolanieWebApi
                 }
                 catch
                 {
+                    throw;
                 }
             }
-            return 0;
         }
 
         // === Kategorie ===

@@ -18,6 +18,14 @@ namespace ObiadekKlientApi
             var builder = WebApplication.CreateBuilder(args);
             builder.Logging.SetMinimumLevel(LogLevel.Warning);
             var app = builder.Build();
+            // Bez bazy klienta (pusty nagłówek IdObiadek) serwer odmawia: 400
+            app.Use((c, next) =>
+            {
+                if (!c.Request.Path.StartsWithSegments("/api/ObiadekKlient") || c.Request.Headers["IdObiadek"].ToString() != "")
+                    return next(c);
+                c.Response.StatusCode = StatusCodes.Status400BadRequest;
+                return Task.CompletedTask;
+            });
             var api = app.MapGroup("/api/ObiadekKlient");
             Slowniki.Mapuj(api);
             Zakupy.Mapuj(api);

@@ -545,13 +545,13 @@ namespace Lorvovia.WywolanieWebApi
             }
             catch
             {
+                throw;
             }
             finally
             {
                 client.CancelPendingRequests();
                 client.Dispose();
             }
-            return false;
         }
 
         public static async Task<bool> Posilki_CzyPosilek(string pIdObiadek, int pId, Int32 pTyp)
@@ -572,13 +572,13 @@ namespace Lorvovia.WywolanieWebApi
             }
             catch
             {
+                throw;
             }
             finally
             {
                 client.CancelPendingRequests();
                 client.Dispose();
             }
-            return false;
         }
 
         public static async Task<PosilkiDto[]> Posilki_GrupaDzien(string pIdObiadek, int pId, DateTime pDataPosilku, Int32 pIdGrupy)
@@ -616,13 +616,13 @@ namespace Lorvovia.WywolanieWebApi
             }
             catch
             {
+                throw;
             }
             finally
             {
                 client.CancelPendingRequests();
                 client.Dispose();
             }
-            return false;
         }
 
         public static async Task PosilkiNext_Dopisz(string pIdObiadek, int pId, PosilkiNextDto posilkiNextDto)
@@ -732,13 +732,13 @@ namespace Lorvovia.WywolanieWebApi
             }
             catch
             {
+                throw;
             }
             finally
             {
                 client.CancelPendingRequests();
                 client.Dispose();
             }
-            return false;
         }
 
         public static async Task<bool> PosilkiNext_CzyDataPosilku(string pIdObiadek, int pId, DateTime pDataPosilku)
@@ -759,13 +759,13 @@ namespace Lorvovia.WywolanieWebApi
             }
             catch
             {
+                throw;
             }
             finally
             {
                 client.CancelPendingRequests();
                 client.Dispose();
             }
-            return false;
         }
 
         public static async Task<PosilkiNextDto[]> PosilkiNext_NaDzien(string pIdObiadek, int pId, DateTime pDataPosilku)

@@ -318,7 +318,7 @@ namespace Lorvovia.WywolanieWebApi
             }
             catch
             {
-                return false;
+                throw;
             }
             finally
             {
@@ -344,7 +344,7 @@ namespace Lorvovia.WywolanieWebApi
             }
             catch
             {
-                return false;
+                throw;
             }
             finally
             {
