@@ -30,10 +30,10 @@ namespace ObiadekPrzyklad
 
             Console.WriteLine($"Stan magazynu na {dzien:yyyy-MM-dd}:");
             foreach (var stan in await DajStanMagazynuNaDzien(idObiadek, nrEwid, dzien, dzien))
-                Console.WriteLine($"  {(stan.IdProduktu == chleb.IdProduktu ? chleb.Nazwa : maslo.Nazwa)}: {stan.Ilosc}");
+                Console.WriteLine($"  {(await Produkty_DajObiekt(idObiadek, nrEwid, stan.IdProduktu)).Nazwa}: {stan.Ilosc}");
             Console.WriteLine($"Wartość dostaw z {dzien:yyyy-MM-dd}:");
             foreach (var suma in await Dostawcy_SumyOdDoNull0Brak(idObiadek, nrEwid, dzien, dzien, false))
-                Console.WriteLine($"  dostawca {suma.IdentDostawcy} ({dostawca.Nazwa}): {suma.Wartosc}");
+                Console.WriteLine($"  dostawca {suma.IdentDostawcy} ({(await Dostawcy_DajObiekt(idObiadek, nrEwid, suma.IdentDostawcy)).Nazwa}): {suma.Wartosc}");
             var nieznany = await Dostawcy_DajObiekt(idObiadek, nrEwid, 999);
             Console.WriteLine($"Dostawca 999: {(nieznany == null ? "brak (biblioteka zwróciła null)" : nieznany.Nazwa)}");
         }
