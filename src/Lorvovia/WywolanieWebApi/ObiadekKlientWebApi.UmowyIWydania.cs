@@ -496,7 +496,7 @@ namespace Lorvovia.WywolanieWebApi
 
         #endregion DTT
 
-        #region PP_500
+        #region StanMagazynu
 
         public static async Task<StanMagazynu[]> DajStanMagazynuNaDzien(string pIdObiadek, int pId, DateTime dostawyDoDnia, DateTime wydaniaDoDnia)
         {
@@ -508,7 +508,7 @@ namespace Lorvovia.WywolanieWebApi
 
             throw new ApplicationException("Funkcja nie powiodła się (Funkcja StanMagazynuNaDzien)");
         }
-        #endregion PP_500
+        #endregion StanMagazynu
 
     }
 }
