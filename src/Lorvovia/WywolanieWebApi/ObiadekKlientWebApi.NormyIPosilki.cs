@@ -16,8 +16,7 @@ namespace Lorvovia.WywolanieWebApi
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/kategorieNazwa?nazwa={Uri.EscapeDataString(pNazwa)}");
                 if (response.IsSuccessStatusCode)
                 {
-                    KategorieDto result_ = await response.Content.ReadAsJsonAsync<KategorieDto>();
-                    return result_;
+                    return await response.Content.ReadAsJsonAsync<KategorieDto>();
                 }
                 else
                 {
@@ -88,8 +87,7 @@ namespace Lorvovia.WywolanieWebApi
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/kategorieCPVObiekt?nrCPV={Uri.EscapeDataString(pNrCPV)}");
                 if (response.IsSuccessStatusCode)
                 {
-                    KategorieCPVDto result_ = await response.Content.ReadAsJsonAsync<KategorieCPVDto>();
-                    return result_;
+                    return await response.Content.ReadAsJsonAsync<KategorieCPVDto>();
                 }
                 else
                 {
@@ -114,8 +112,7 @@ namespace Lorvovia.WywolanieWebApi
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/kategorieCPV");
                 if (response.IsSuccessStatusCode)
                 {
-                    KategorieCPVDto[] result_ = await response.Content.ReadAsJsonAsync<KategorieCPVDto[]>();
-                    return result_;
+                    return await response.Content.ReadAsJsonAsync<KategorieCPVDto[]>();
                 }
                 else
                 {
@@ -131,8 +128,7 @@ namespace Lorvovia.WywolanieWebApi
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/kategorieCPVWartosciWgKategorii?dataOd={pDataOd:yyyy-MM-dd}&dataDo={pDataDo:yyyy-MM-dd}");
                 if (response.IsSuccessStatusCode)
                 {
-                    KategorieCPVWartosciDto[] result_ = await response.Content.ReadAsJsonAsync<KategorieCPVWartosciDto[]>();
-                    return result_;
+                    return await response.Content.ReadAsJsonAsync<KategorieCPVWartosciDto[]>();
                 }
                 else
                 {
@@ -194,8 +190,7 @@ namespace Lorvovia.WywolanieWebApi
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/normyObiekt?idNormy={pIdNormy}");
                 if (response.IsSuccessStatusCode)
                 {
-                    NormyDto result_ = await response.Content.ReadAsJsonAsync<NormyDto>();
-                    return result_;
+                    return await response.Content.ReadAsJsonAsync<NormyDto>();
                 }
                 else
                 {
@@ -220,8 +215,7 @@ namespace Lorvovia.WywolanieWebApi
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/normy");
                 if (response.IsSuccessStatusCode)
                 {
-                    NormyDto[] result_ = await response.Content.ReadAsJsonAsync<NormyDto[]>();
-                    return result_;
+                    return await response.Content.ReadAsJsonAsync<NormyDto[]>();
                 }
                 else
                 {
@@ -237,8 +231,7 @@ namespace Lorvovia.WywolanieWebApi
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/normyGrupaNorm?grupaNorm={Uri.EscapeDataString(pGrupaNorm)}");
                 if (response.IsSuccessStatusCode)
                 {
-                    NormyDto[] result_ = await response.Content.ReadAsJsonAsync<NormyDto[]>();
-                    return result_;
+                    return await response.Content.ReadAsJsonAsync<NormyDto[]>();
                 }
                 else
                 {
@@ -254,8 +247,7 @@ namespace Lorvovia.WywolanieWebApi
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/normyNastepnyId");
                 if (response.IsSuccessStatusCode)
                 {
-                    int result_ = await response.Content.ReadAsJsonAsync<int>();
-                    return result_;
+                    return await response.Content.ReadAsJsonAsync<int>();
                 }
                 else
                 {
@@ -272,8 +264,7 @@ namespace Lorvovia.WywolanieWebApi
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/parametry/" + Uri.EscapeDataString(pSymbol));
                 if (response.IsSuccessStatusCode)
                 {
-                    ParametryDto result_ = await response.Content.ReadAsJsonAsync<ParametryDto>();
-                    return result_;
+                    return await response.Content.ReadAsJsonAsync<ParametryDto>();
                 }
                 else
                 {
@@ -298,8 +289,7 @@ namespace Lorvovia.WywolanieWebApi
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/parametry");
                 if (response.IsSuccessStatusCode)
                 {
-                    ParametryDto[] result_ = await response.Content.ReadAsJsonAsync<ParametryDto[]>();
-                    return result_;
+                    return await response.Content.ReadAsJsonAsync<ParametryDto[]>();
                 }
                 else
                 {
@@ -361,8 +351,8 @@ namespace Lorvovia.WywolanieWebApi
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/parametryWartosc/" + Uri.EscapeDataString(pSymbol));
                 if (response.IsSuccessStatusCode)
                 {
-                    string result_ = await response.Content.ReadAsStringAsync();
-                    return result_.Trim('\"');
+                    string wartosc = await response.Content.ReadAsStringAsync();
+                    return wartosc.Trim('\"');
                 }
                 else
                 {
@@ -419,8 +409,7 @@ namespace Lorvovia.WywolanieWebApi
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/podmiotyObiekt");
                 if (response.IsSuccessStatusCode)
                 {
-                    PodmiotyDto result_ = await response.Content.ReadAsJsonAsync<PodmiotyDto>();
-                    return result_;
+                    return await response.Content.ReadAsJsonAsync<PodmiotyDto>();
                 }
                 else
                 {
@@ -491,8 +480,7 @@ namespace Lorvovia.WywolanieWebApi
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/posilkiObiekt?dataPosilku={pDataPosilku:yyyy-MM-dd}&typ={pTyp}");
                 if (response.IsSuccessStatusCode)
                 {
-                    PosilkiDto result_ = await response.Content.ReadAsJsonAsync<PosilkiDto>();
-                    return result_;
+                    return await response.Content.ReadAsJsonAsync<PosilkiDto>();
                 }
                 else
                 {
@@ -517,8 +505,7 @@ namespace Lorvovia.WywolanieWebApi
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/posilki");
                 if (response.IsSuccessStatusCode)
                 {
-                    PosilkiDto[] result_ = await response.Content.ReadAsJsonAsync<PosilkiDto[]>();
-                    return result_;
+                    return await response.Content.ReadAsJsonAsync<PosilkiDto[]>();
                 }
                 else
                 {
@@ -535,8 +522,7 @@ namespace Lorvovia.WywolanieWebApi
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/posilkiCzyGrupa?idGrupy={pIdGrupy}");
                 if (response.IsSuccessStatusCode)
                 {
-                    bool result_ = await response.Content.ReadAsJsonAsync<bool>();
-                    return result_;
+                    return await response.Content.ReadAsJsonAsync<bool>();
                 }
                 else
                 {
@@ -562,8 +548,7 @@ namespace Lorvovia.WywolanieWebApi
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/posilkiCzyPosilek?typ={pTyp}");
                 if (response.IsSuccessStatusCode)
                 {
-                    bool result_ = await response.Content.ReadAsJsonAsync<bool>();
-                    return result_;
+                    return await response.Content.ReadAsJsonAsync<bool>();
                 }
                 else
                 {
@@ -588,8 +573,7 @@ namespace Lorvovia.WywolanieWebApi
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/posilkiGrupaDzien?dataPosilku={pDataPosilku:yyyy-MM-dd}&idGrupy={pIdGrupy}");
                 if (response.IsSuccessStatusCode)
                 {
-                    PosilkiDto[] result_ = await response.Content.ReadAsJsonAsync<PosilkiDto[]>();
-                    return result_;
+                    return await response.Content.ReadAsJsonAsync<PosilkiDto[]>();
                 }
                 else
                 {
@@ -606,8 +590,7 @@ namespace Lorvovia.WywolanieWebApi
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/posilkiCzyNorma?idNormy={pIdNormy}");
                 if (response.IsSuccessStatusCode)
                 {
-                    bool result_ = await response.Content.ReadAsJsonAsync<bool>();
-                    return result_;
+                    return await response.Content.ReadAsJsonAsync<bool>();
                 }
                 else
                 {
@@ -678,8 +661,7 @@ namespace Lorvovia.WywolanieWebApi
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/posilkiNextObiekt?dataPosilku={pDataPosilku:yyyy-MM-dd}&typ={pTyp}");
                 if (response.IsSuccessStatusCode)
                 {
-                    PosilkiNextDto result_ = await response.Content.ReadAsJsonAsync<PosilkiNextDto>();
-                    return result_;
+                    return await response.Content.ReadAsJsonAsync<PosilkiNextDto>();
                 }
                 else
                 {
@@ -704,8 +686,7 @@ namespace Lorvovia.WywolanieWebApi
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/posilkiNext");
                 if (response.IsSuccessStatusCode)
                 {
-                    PosilkiNextDto[] result_ = await response.Content.ReadAsJsonAsync<PosilkiNextDto[]>();
-                    return result_;
+                    return await response.Content.ReadAsJsonAsync<PosilkiNextDto[]>();
                 }
                 else
                 {
@@ -722,8 +703,7 @@ namespace Lorvovia.WywolanieWebApi
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/posilkiNextCzyDlaGrupy?idGrupyPosilkow={pIdGrupy}");
                 if (response.IsSuccessStatusCode)
                 {
-                    bool result_ = await response.Content.ReadAsJsonAsync<bool>();
-                    return result_;
+                    return await response.Content.ReadAsJsonAsync<bool>();
                 }
                 else
                 {
@@ -749,8 +729,7 @@ namespace Lorvovia.WywolanieWebApi
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/posilkiNextCzyDataPosilku?dataPosilku={pDataPosilku:yyyy-MM-dd}");
                 if (response.IsSuccessStatusCode)
                 {
-                    bool result_ = await response.Content.ReadAsJsonAsync<bool>();
-                    return result_;
+                    return await response.Content.ReadAsJsonAsync<bool>();
                 }
                 else
                 {
@@ -775,8 +754,7 @@ namespace Lorvovia.WywolanieWebApi
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/posilkiNextNaDzien?dataPosilku={pDataPosilku:yyyy-MM-dd}");
                 if (response.IsSuccessStatusCode)
                 {
-                    PosilkiNextDto[] result_ = await response.Content.ReadAsJsonAsync<PosilkiNextDto[]>();
-                    return result_;
+                    return await response.Content.ReadAsJsonAsync<PosilkiNextDto[]>();
                 }
                 else
                 {

@@ -399,13 +399,12 @@ namespace Lorvovia.WywolanieWebApi
             int idGrupy)
         {
             HttpClient client = GetHttpClient(pIdObiadek, pId);
-            decimal result = 0;
             try
             {
                 HttpResponseMessage response = await client.GetAsync($"{ObiadekApiBaseAddress}/defPosilkowDajSumeSpozyciaWGrupie/{idGrupy}");
                 if (response.IsSuccessStatusCode)
                 {
-                    result = await response.Content.ReadAsJsonAsync<decimal>();
+                    return await response.Content.ReadAsJsonAsync<decimal>();
                 }
                 else
                 {
@@ -418,7 +417,6 @@ namespace Lorvovia.WywolanieWebApi
                 client.CancelPendingRequests();
                 client.Dispose();
             }
-            return result;
         }
 
         // --- Metody związane z tabelą DefSkladniki ---
