@@ -13,17 +13,14 @@ namespace Lorvovia.WywolanieWebApi
 		//Dostawy
 		public static async Task<DostawyDto[]> Dostawy_PozycjeDoFaktury(string pIdObiadek, int pId, int pIdentDostawcy, string pFaktura)
 		{
-			string url;
-
 			using (var client = GetHttpClient(pIdObiadek, pId))
 			{
-				url = $"{ObiadekApiBaseAddress}/dostawyPozycjeDoFaktury?identDostawcy={pIdentDostawcy}&faktura={Uri.EscapeDataString(pFaktura)}";
+				var url = $"{ObiadekApiBaseAddress}/dostawyPozycjeDoFaktury?identDostawcy={pIdentDostawcy}&faktura={Uri.EscapeDataString(pFaktura)}";
 
 				var response = await client.GetAsync(url);
 				if (response.IsSuccessStatusCode)
 				{
-					var wszystkie = await response.Content.ReadAsJsonAsync<DostawyDto[]>();
-					return wszystkie;
+					return await response.Content.ReadAsJsonAsync<DostawyDto[]>();
 				}
 				throw new ApplicationException($"Fukcja nie powiodła się (Dostawy_PozycjeDoFaktury)");
 			}
@@ -39,7 +36,7 @@ namespace Lorvovia.WywolanieWebApi
 				if (!response.IsSuccessStatusCode)
 				{
 					throw new ApplicationException($"Dopisywanie nie udało się (DostawyKorekty_Dopisz).");
-				};
+				}
 			}
 		}
 
@@ -85,8 +82,7 @@ namespace Lorvovia.WywolanieWebApi
 
 				if (response.IsSuccessStatusCode)
 				{
-					var dostawyKorektyDto = await response.Content.ReadAsJsonAsync<DostawyKorektyDto>();
-					return dostawyKorektyDto;
+					return await response.Content.ReadAsJsonAsync<DostawyKorektyDto>();
 				}
 				if (response.StatusCode != HttpStatusCode.NotFound)
 					throw new ApplicationException($"Funkcja nie powiodła się (DostawyKorekty_DajObiekt)");
@@ -113,8 +109,7 @@ namespace Lorvovia.WywolanieWebApi
 				var response = await client.GetAsync(url);
 				if (response.IsSuccessStatusCode)
 				{
-					var wszystkie = await response.Content.ReadAsJsonAsync<DostawyKorektyDto[]>();
-					return wszystkie;
+					return await response.Content.ReadAsJsonAsync<DostawyKorektyDto[]>();
 				}
 				throw new ApplicationException($"Fukcja nie powiodła się (DostawyKorekty_DajWszystko)");
 
@@ -131,8 +126,7 @@ namespace Lorvovia.WywolanieWebApi
 				var response = await client.PostAsJsonAsync(url, dostawcyDto);
 				if (response.IsSuccessStatusCode)
 				{
-					var dostawcyDtoNowy = await response.Content.ReadAsJsonAsync<DostawcyDto>();
-					return dostawcyDtoNowy;
+					return await response.Content.ReadAsJsonAsync<DostawcyDto>();
 				}
 				throw new ApplicationException($"Dopisywanie nie udało się (Dostawcy_Dopisz).");
 			}
@@ -177,8 +171,7 @@ namespace Lorvovia.WywolanieWebApi
 
 				if (response.IsSuccessStatusCode)
 				{
-					var dostawcyDto = await response.Content.ReadAsJsonAsync<DostawcyDto>();
-					return dostawcyDto;
+					return await response.Content.ReadAsJsonAsync<DostawcyDto>();
 				}
 				if (response.StatusCode != HttpStatusCode.NotFound)
 					throw new ApplicationException($"Funkcja nie powiodła się (Dostawcy_DajObiekt)");
@@ -206,8 +199,7 @@ namespace Lorvovia.WywolanieWebApi
 
 				if (response.IsSuccessStatusCode)
 				{
-					var dostawcyDto = await response.Content.ReadAsJsonAsync<DostawcyDto>();
-					return dostawcyDto;
+					return await response.Content.ReadAsJsonAsync<DostawcyDto>();
 				}
 				if (response.StatusCode != HttpStatusCode.NotFound)
 					throw new ApplicationException($"Funkcja nie powiodła się (Dostawcy_DajObiekt)");
@@ -234,8 +226,7 @@ namespace Lorvovia.WywolanieWebApi
 				var response = await client.GetAsync(url);
 				if (response.IsSuccessStatusCode)
 				{
-					var wszystkie = await response.Content.ReadAsJsonAsync<DostawcyDto[]>();
-					return wszystkie;
+					return await response.Content.ReadAsJsonAsync<DostawcyDto[]>();
 				}
 				throw new ApplicationException($"Fukcja nie powiodła się (Dostawcy_DajWszystko)");
 
@@ -252,8 +243,7 @@ namespace Lorvovia.WywolanieWebApi
 				var response = await client.GetAsync(url);
 				if (response.IsSuccessStatusCode)
 				{
-					var wszystkie = await response.Content.ReadAsJsonAsync<DostawcySumyDto[]>();
-					return wszystkie;
+					return await response.Content.ReadAsJsonAsync<DostawcySumyDto[]>();
 				}
 				throw new ApplicationException($"Modyfikacja nie powiodła się (Dostawcy_SumyOdDoNull0Brak).");
 			}
@@ -331,8 +321,7 @@ namespace Lorvovia.WywolanieWebApi
 
 				if (response.IsSuccessStatusCode)
 				{
-					var fakturyDto = await response.Content.ReadAsJsonAsync<FakturyDto>();
-					return fakturyDto;
+					return await response.Content.ReadAsJsonAsync<FakturyDto>();
 				}
 				if (response.StatusCode != HttpStatusCode.NotFound)
 					throw new ApplicationException($"Funkcja nie powiodła się (Faktury_DajObiekt)");
@@ -359,8 +348,7 @@ namespace Lorvovia.WywolanieWebApi
 				var response = await client.GetAsync(url);
 				if (response.IsSuccessStatusCode)
 				{
-					var wszystkie = await response.Content.ReadAsJsonAsync<FakturyDto[]>();
-					return wszystkie;
+					return await response.Content.ReadAsJsonAsync<FakturyDto[]>();
 				}
 				throw new ApplicationException($"Fukcja nie powiodła się (Faktury_DajWszystko)");
 
@@ -377,8 +365,7 @@ namespace Lorvovia.WywolanieWebApi
 				var response = await client.GetAsync(url);
 				if (response.IsSuccessStatusCode)
 				{
-					var wszystkie = await response.Content.ReadAsJsonAsync<FakturySumyDto[]>();
-					return wszystkie;
+					return await response.Content.ReadAsJsonAsync<FakturySumyDto[]>();
 				}
 				throw new ApplicationException($"Fukcja nie powiodła się (Faktury_DajWszystkoISumy)");
 
@@ -395,8 +382,7 @@ namespace Lorvovia.WywolanieWebApi
 				var response = await client.GetAsync(url);
 				if (response.IsSuccessStatusCode)
 				{
-					var wszystkie = await response.Content.ReadAsJsonAsync<FakturySumyDto[]>();
-					return wszystkie;
+					return await response.Content.ReadAsJsonAsync<FakturySumyDto[]>();
 				}
 				throw new ApplicationException($"Fukcja nie powiodła się (Faktury_DajWszystkoISumyDlaDostawcy)");
 
@@ -412,8 +398,7 @@ namespace Lorvovia.WywolanieWebApi
 				var response = await client.GetAsync(url);
 				if (response.IsSuccessStatusCode)
 				{
-					var wszystkie = await response.Content.ReadAsJsonAsync<FakturyDto[]>();
-					return wszystkie;
+					return await response.Content.ReadAsJsonAsync<FakturyDto[]>();
 				}
 				throw new ApplicationException($"Fukcja nie powiodła się (Faktury_DostawaOdDo)");
 
@@ -428,8 +413,7 @@ namespace Lorvovia.WywolanieWebApi
 				var response = await client.GetAsync(url);
 				if (response.IsSuccessStatusCode)
 				{
-					var wszystkie = await response.Content.ReadAsJsonAsync<FakturyDto[]>();
-					return wszystkie;
+					return await response.Content.ReadAsJsonAsync<FakturyDto[]>();
 				}
 				throw new ApplicationException($"Fukcja nie powiodła się (Faktury_WszystkoBrakNaPocz)");
 
@@ -444,8 +428,7 @@ namespace Lorvovia.WywolanieWebApi
 				var response = await client.GetAsync(url);
 				if (response.IsSuccessStatusCode)
 				{
-					var wszystkie = await response.Content.ReadAsJsonAsync<FakturyDto[]>();
-					return wszystkie;
+					return await response.Content.ReadAsJsonAsync<FakturyDto[]>();
 				}
 				throw new ApplicationException($"Fukcja nie powiodła się (Faktury_DoFakturyZbiorczej)");
 
@@ -461,8 +444,7 @@ namespace Lorvovia.WywolanieWebApi
 				var response = await client.GetAsync(url);
 				if (response.IsSuccessStatusCode)
 				{
-					var wszystkie = await response.Content.ReadAsJsonAsync<FakturyDto[]>();
-					return wszystkie;
+					return await response.Content.ReadAsJsonAsync<FakturyDto[]>();
 				}
 				throw new ApplicationException($"Fukcja nie powiodła się (Faktury_WZDoFakturyZbiorczej)");
 
@@ -478,8 +460,7 @@ namespace Lorvovia.WywolanieWebApi
 				var response = await client.GetAsync(url);
 				if (response.IsSuccessStatusCode)
 				{
-					var wszystkie = await response.Content.ReadAsJsonAsync<FakturySumyDto[]>();
-					return wszystkie;
+					return await response.Content.ReadAsJsonAsync<FakturySumyDto[]>();
 				}
 				throw new ApplicationException($"Fukcja nie powiodła się (Faktury_DostawyOdDoNull0Brak)");
 			}
@@ -494,8 +475,7 @@ namespace Lorvovia.WywolanieWebApi
 				var response = await client.GetAsync(url);
 				if (response.IsSuccessStatusCode)
 				{
-					var wszystkie = await response.Content.ReadAsJsonAsync<FakturySumyDto[]>();
-					return wszystkie;
+					return await response.Content.ReadAsJsonAsync<FakturySumyDto[]>();
 				}
 				throw new ApplicationException($"Fukcja nie powiodła się (Faktury_DostawyOdDo0Brak)");
 			}
@@ -560,8 +540,7 @@ namespace Lorvovia.WywolanieWebApi
 
 				if (response.IsSuccessStatusCode)
 				{
-					var fakturyKorektyDto = await response.Content.ReadAsJsonAsync<FakturyKorektyDto>();
-					return fakturyKorektyDto;
+					return await response.Content.ReadAsJsonAsync<FakturyKorektyDto>();
 				}
 				if (response.StatusCode != HttpStatusCode.NotFound)
 					throw new ApplicationException($"Funkcja nie powiodła się (FakturyKorekty_DajObiekt)");
@@ -588,8 +567,7 @@ namespace Lorvovia.WywolanieWebApi
 				var response = await client.GetAsync(url);
 				if (response.IsSuccessStatusCode)
 				{
-					var wszystkie = await response.Content.ReadAsJsonAsync<FakturyKorektyDto[]>();
-					return wszystkie;
+					return await response.Content.ReadAsJsonAsync<FakturyKorektyDto[]>();
 				}
 				throw new ApplicationException($"Fukcja nie powiodła się (FakturyKorekty_DajWszystko)");
 
