@@ -58,11 +58,7 @@ namespace Dietetyk.WywolanieWebApi
                     HttpResponseMessage response = await client.PostAsJsonAsync(ObiadekApiBaseAddress + "/operatorzy", operatorDto);
                     if (response.IsSuccessStatusCode)
                     {
-                        OperatorzyDto dbPozycja = await response.Content.ReadFromJsonAsync<OperatorzyDto>();
-                        if (dbPozycja == null)
-                            return null;
-
-                        return dbPozycja;
+                        return await response.Content.ReadFromJsonAsync<OperatorzyDto>();
                     }
                     throw new ApplicationException("Dopisywanie nie udało się (Operatorzy_Dopisz).");
                 }
@@ -74,16 +70,14 @@ namespace Dietetyk.WywolanieWebApi
         }
 
         /// <summary> pobranie operatora </summary>
-        public static async System.Threading.Tasks.Task<OperatorzyDto> Operatorzy_DajObiekt(string pIdObiadek, int pId, string pLogin)
+        public static async Task<OperatorzyDto> Operatorzy_DajObiekt(string pIdObiadek, int pId, string pLogin)
         {
             try
             {
-                OperatorzyDto data = new OperatorzyDto();
                 using (HttpClient client = GetHttpClient(pIdObiadek, pId))
                 {
-                    data = await client.GetFromJsonAsync<OperatorzyDto>(ObiadekApiBaseAddress + "/operatorzyObiekt?login=" + Uri.EscapeDataString(pLogin));
+                    return await client.GetFromJsonAsync<OperatorzyDto>(ObiadekApiBaseAddress + "/operatorzyObiekt?login=" + Uri.EscapeDataString(pLogin));
                 }
-                return data;
             }
             catch (Exception)
             {
@@ -94,18 +88,16 @@ namespace Dietetyk.WywolanieWebApi
         /// <summary> 
         ///  logowanie operatora; zwraca odpowiedz serwera lub pusty string
         /// </summary>
-        public static async System.Threading.Tasks.Task<string> OperatorLogin(string pIdObiadek, int pId, string pLogin, string pHaslo)
+        public static async Task<string> OperatorLogin(string pIdObiadek, int pId, string pLogin, string pHaslo)
         {
-            var wynik = "";
             using (HttpClient client = GetHttpClient(pIdObiadek, pId))
             {
-                wynik = await client.GetFromJsonAsync<string>(ObiadekApiBaseAddress + "/operatorLogin?login=" + Uri.EscapeDataString(pLogin) + "&password=" + Uri.EscapeDataString(pHaslo));
+                return await client.GetFromJsonAsync<string>(ObiadekApiBaseAddress + "/operatorLogin?login=" + Uri.EscapeDataString(pLogin) + "&password=" + Uri.EscapeDataString(pHaslo)) ?? "";
             }
-            return wynik ?? "";
         }
 
         /// <summary> zmiana hasla login </summary>
-        public static async System.Threading.Tasks.Task<bool> OperatorZmienHaslo(string pIdObiadek, int pId, string pLogin, string pHaslo)
+        public static async Task<bool> OperatorZmienHaslo(string pIdObiadek, int pId, string pLogin, string pHaslo)
         {
             try
             {
@@ -123,7 +115,7 @@ namespace Dietetyk.WywolanieWebApi
         }
 
         /// <summary> pobranie tokenu jednorazowego </summary>
-        public static async System.Threading.Tasks.Task<string> DajTokenJednorazowy(int pId, string blik)
+        public static async Task<string> DajTokenJednorazowy(int pId, string blik)
         {
             string Wynik = "";
             try
@@ -157,11 +149,7 @@ namespace Dietetyk.WywolanieWebApi
                     HttpResponseMessage response = await client.PostAsJsonAsync(ObiadekApiBaseAddress + "/wzorceDok", wzorceDokDto);
                     if (response.IsSuccessStatusCode)
                     {
-                        WzorceDokDto dbPozycja = await response.Content.ReadFromJsonAsync<WzorceDokDto>();
-                        if (dbPozycja == null)
-                            return null;
-
-                        return dbPozycja;
+                        return await response.Content.ReadFromJsonAsync<WzorceDokDto>();
                     }
                     throw new ApplicationException("Dopisywanie nie udało się (WzorceDok_Dopisz).");
                 }
@@ -182,11 +170,7 @@ namespace Dietetyk.WywolanieWebApi
                     HttpResponseMessage response = await client.PutAsJsonAsync(ObiadekApiBaseAddress + "/wzorceDok", wzorceDokDto);
                     if (response.IsSuccessStatusCode)
                     {
-                        WzorceDokDto dbPozycja = await response.Content.ReadFromJsonAsync<WzorceDokDto>();
-                        if (dbPozycja == null)
-                            return null;
-
-                        return dbPozycja;
+                        return await response.Content.ReadFromJsonAsync<WzorceDokDto>();
                     }
                     throw new ApplicationException("Modyfikacja nie udała się (WzorceDok_Modyfikuj).");
                 }
@@ -200,34 +184,25 @@ namespace Dietetyk.WywolanieWebApi
         /// <summary> Usuwanie </summary>
         public static async Task WzorceDok_Usun(string pIdObiadek, int pId, int pIdent)
         {
-            try
+            using (HttpClient client = GetHttpClient(pIdObiadek, pId))
             {
-                using (HttpClient client = GetHttpClient(pIdObiadek, pId))
+                HttpResponseMessage response = await client.DeleteAsync($"{ObiadekApiBaseAddress}/wzorceDok?ident={pIdent}");
+                if (!response.IsSuccessStatusCode)
                 {
-                    HttpResponseMessage response = await client.DeleteAsync($"{ObiadekApiBaseAddress}/wzorceDok?ident={pIdent}");
-                    if (!response.IsSuccessStatusCode)
-                    {
-                        throw new ApplicationException("Usuwanie nie udało się (WzorceDok_Usun).");
-                    }
+                    throw new ApplicationException("Usuwanie nie udało się (WzorceDok_Usun).");
                 }
-            }
-            catch (Exception)
-            {
-                throw;
             }
         }
 
         /// <summary> pobranie wzorca </summary>
-        public static async System.Threading.Tasks.Task<WzorceDokDto> WzorceDok_DajObiekt(string pIdObiadek, int pId, int pIdent)
+        public static async Task<WzorceDokDto> WzorceDok_DajObiekt(string pIdObiadek, int pId, int pIdent)
         {
             try
             {
-                WzorceDokDto data = new WzorceDokDto();
                 using (HttpClient client = GetHttpClient(pIdObiadek, pId))
                 {
-                    data = await client.GetFromJsonAsync<WzorceDokDto>($"{ObiadekApiBaseAddress}/wzorceDokObiekt?ident={pIdent}");
+                    return await client.GetFromJsonAsync<WzorceDokDto>($"{ObiadekApiBaseAddress}/wzorceDokObiekt?ident={pIdent}");
                 }
-                return data;
             }
             catch (Exception)
             {
@@ -260,12 +235,10 @@ namespace Dietetyk.WywolanieWebApi
         {
             try
             {
-                bool data = false;
                 using (HttpClient client = GetHttpClient(pIdObiadek, pId))
                 {
-                    data = await client.GetFromJsonAsync<bool>(ObiadekApiBaseAddress + "/wzorceDokCzyIstnieje?grupaDok=" + Uri.EscapeDataString(pGrupaDok) + "&symbol=" + Uri.EscapeDataString(pSymbol));
+                    return await client.GetFromJsonAsync<bool>(ObiadekApiBaseAddress + "/wzorceDokCzyIstnieje?grupaDok=" + Uri.EscapeDataString(pGrupaDok) + "&symbol=" + Uri.EscapeDataString(pSymbol));
                 }
-                return data;
             }
             catch (Exception)
             {
@@ -309,11 +282,7 @@ namespace Dietetyk.WywolanieWebApi
                     HttpResponseMessage response = await client.PostAsJsonAsync(ObiadekApiBaseAddress + "/dttJadlospisy", jadlospisDto);
                     if (response.IsSuccessStatusCode)
                     {
-                        DTTJadlospisyDto dbPozycja = await response.Content.ReadFromJsonAsync<DTTJadlospisyDto>();
-                        if (dbPozycja == null)
-                            return null;
-
-                        return dbPozycja;
+                        return await response.Content.ReadFromJsonAsync<DTTJadlospisyDto>();
                     }
                     throw new ApplicationException("Dopisywanie nie udało się (DTTJadlospisy_Dopisz).");
                 }
@@ -334,11 +303,7 @@ namespace Dietetyk.WywolanieWebApi
                     HttpResponseMessage response = await client.PutAsJsonAsync(ObiadekApiBaseAddress + "/dttJadlospisy", jadlospisDto);
                     if (response.IsSuccessStatusCode)
                     {
-                        DTTJadlospisyDto dbPozycja = await response.Content.ReadFromJsonAsync<DTTJadlospisyDto>();
-                        if (dbPozycja == null)
-                            return null;
-
-                        return dbPozycja;
+                        return await response.Content.ReadFromJsonAsync<DTTJadlospisyDto>();
                     }
                     throw new ApplicationException("Modyfikacja nie udała się (DTTJadlospisy_Modyfikuj).");
                 }
@@ -352,54 +317,38 @@ namespace Dietetyk.WywolanieWebApi
         /// <summary> Usuwanie </summary>
         public static async Task DTTJadlospisy_Usun(string pIdObiadek, int pId, int pIdent)
         {
-            try
+            using (HttpClient client = GetHttpClient(pIdObiadek, pId))
             {
-                using (HttpClient client = GetHttpClient(pIdObiadek, pId))
+                HttpResponseMessage response = await client.DeleteAsync($"{ObiadekApiBaseAddress}/dttJadlospisy?ident={pIdent}");
+                if (!response.IsSuccessStatusCode)
                 {
-                    HttpResponseMessage response = await client.DeleteAsync($"{ObiadekApiBaseAddress}/dttJadlospisy?ident={pIdent}");
-                    if (!response.IsSuccessStatusCode)
-                    {
-                        throw new ApplicationException("Usuwanie nie udało się (DTTJadlospisy_Usun).");
-                    }
+                    throw new ApplicationException("Usuwanie nie udało się (DTTJadlospisy_Usun).");
                 }
-            }
-            catch (Exception)
-            {
-                throw;
             }
         }
 
         /// <summary> Usuwanie po dniu (bez grupy)</summary>
         public static async Task DTTJadlospisy_UsunZDnia(string pIdObiadek, int pId, DateTime pDzien)
         {
-            try
+            using (HttpClient client = GetHttpClient(pIdObiadek, pId))
             {
-                using (HttpClient client = GetHttpClient(pIdObiadek, pId))
+                HttpResponseMessage response = await client.DeleteAsync(ObiadekApiBaseAddress + "/dttJadlospisyUsunDzien?dzien=" + pDzien.ToString("yyyy-MM-dd"));
+                if (!response.IsSuccessStatusCode)
                 {
-                    HttpResponseMessage response = await client.DeleteAsync(ObiadekApiBaseAddress + "/dttJadlospisyUsunDzien?dzien=" + pDzien.ToString("yyyy-MM-dd"));
-                    if (!response.IsSuccessStatusCode)
-                    {
-                        throw new ApplicationException("Usuwanie nie udało się (DTTJadlospisy_Usun).");
-                    }
+                    throw new ApplicationException("Usuwanie nie udało się (DTTJadlospisy_Usun).");
                 }
-            }
-            catch (Exception)
-            {
-                throw;
             }
         }
 
         /// <summary> pobranie </summary>
-        public static async System.Threading.Tasks.Task<DTTJadlospisyDto> DTTJadlospisy_DajObiekt(string pIdObiadek, int pId, int pIdent)
+        public static async Task<DTTJadlospisyDto> DTTJadlospisy_DajObiekt(string pIdObiadek, int pId, int pIdent)
         {
             try
             {
-                DTTJadlospisyDto data = new DTTJadlospisyDto();
                 using (HttpClient client = GetHttpClient(pIdObiadek, pId))
                 {
-                    data = await client.GetFromJsonAsync<DTTJadlospisyDto>($"{ObiadekApiBaseAddress}/dttJadlospisyObiekt?ident={pIdent}");
+                    return await client.GetFromJsonAsync<DTTJadlospisyDto>($"{ObiadekApiBaseAddress}/dttJadlospisyObiekt?ident={pIdent}");
                 }
-                return data;
             }
             catch (Exception)
             {
@@ -425,7 +374,7 @@ namespace Dietetyk.WywolanieWebApi
             using (HttpClient client = GetHttpClient(pIdObiadek, pId))
             {
                 DTTJadlospisyDto[] data = await client.GetFromJsonAsync<DTTJadlospisyDto[]>($"{ObiadekApiBaseAddress}/dttJadlospisy?grupa={pGrupa}");
-                return data ?? Array.Empty<DTTJadlospisyDto>(); ;
+                return data ?? Array.Empty<DTTJadlospisyDto>();
             }
         }
 
@@ -436,7 +385,7 @@ namespace Dietetyk.WywolanieWebApi
             using (HttpClient client = GetHttpClient(pIdObiadek, pId))
             {
                 DTTJadlospisyDto[] data = await client.GetFromJsonAsync<DTTJadlospisyDto[]>($"{ObiadekApiBaseAddress}/dttJadlospisyGrupaNaDzien?grupa={pGrupa}&dataJadlospisu={pData.ToString("yyyy-MM-dd")}");
-                return data ?? Array.Empty<DTTJadlospisyDto>(); ;
+                return data ?? Array.Empty<DTTJadlospisyDto>();
             }
         }
 
@@ -448,32 +397,25 @@ namespace Dietetyk.WywolanieWebApi
                 using (HttpClient client = GetHttpClient(pIdObiadek, pId))
                 {
                     DTTJadlospisyDto[] data = await client.GetFromJsonAsync<DTTJadlospisyDto[]>($"{ObiadekApiBaseAddress}/dttJadlospisyGrupaZaOkres?grupa={pGrupa}&dataOd={pDataOd.ToString("yyyy-MM-dd")}&dataDo={pDataDo.ToString("yyyy-MM-dd")}");
-                    return data ?? Array.Empty<DTTJadlospisyDto>(); ;
+                    return data ?? Array.Empty<DTTJadlospisyDto>();
                 }
             }
             catch (Exception)
             {
-                return Array.Empty<DTTJadlospisyDto>(); ;
+                return Array.Empty<DTTJadlospisyDto>();
             }
         }
 
         /// <summary> Dopisanie jadlospisu grupy na wybrany dzien</summary>
         public static async Task DTTJadlospisy_DopiszGrupaDzien(string pIdObiadek, int pId, int pGrupa, DateTime pNaDzien)
         {
-            try
+            using (HttpClient client = GetHttpClient(pIdObiadek, pId))
             {
-                using (HttpClient client = GetHttpClient(pIdObiadek, pId))
+                HttpResponseMessage response = await client.PostAsJsonAsync<object>($"{ObiadekApiBaseAddress}/dttJadlospisyDopiszGrupaDzien?grupa={pGrupa}&naDzien={pNaDzien.ToString("yyyy-MM-dd")}", null);
+                if (!response.IsSuccessStatusCode)
                 {
-                    HttpResponseMessage response = await client.PostAsJsonAsync<object>($"{ObiadekApiBaseAddress}/dttJadlospisyDopiszGrupaDzien?grupa={pGrupa}&naDzien={pNaDzien.ToString("yyyy-MM-dd")}", null);
-                    if (!response.IsSuccessStatusCode)
-                    {
-                        throw new ApplicationException("Dopisywanie nie udało się (DTTJadlospisy_DopiszGrupaDzien).");
-                    }
+                    throw new ApplicationException("Dopisywanie nie udało się (DTTJadlospisy_DopiszGrupaDzien).");
                 }
-            }
-            catch (Exception)
-            {
-                throw;
             }
         }
 
@@ -488,11 +430,7 @@ namespace Dietetyk.WywolanieWebApi
                     HttpResponseMessage response = await client.PostAsJsonAsync(ObiadekApiBaseAddress + "/dttDania", danieDto);
                     if (response.IsSuccessStatusCode)
                     {
-                        DTTDaniaDto dbPozycja = await response.Content.ReadFromJsonAsync<DTTDaniaDto>();
-                        if (dbPozycja == null)
-                            return null;
-
-                        return dbPozycja;
+                        return await response.Content.ReadFromJsonAsync<DTTDaniaDto>();
                     }
                     throw new ApplicationException("Dopisywanie nie udało się (DTTDania_Dopisz).");
                 }
@@ -513,11 +451,7 @@ namespace Dietetyk.WywolanieWebApi
                     HttpResponseMessage response = await client.PutAsJsonAsync(ObiadekApiBaseAddress + "/dttDania", danieDto);
                     if (response.IsSuccessStatusCode)
                     {
-                        DTTDaniaDto dbPozycja = await response.Content.ReadFromJsonAsync<DTTDaniaDto>();
-                        if (dbPozycja == null)
-                            return null;
-
-                        return dbPozycja;
+                        return await response.Content.ReadFromJsonAsync<DTTDaniaDto>();
                     }
                     throw new ApplicationException("Modyfikacja nie udała się (DTTDania_Modyfikuj).");
                 }
@@ -531,34 +465,25 @@ namespace Dietetyk.WywolanieWebApi
         /// <summary> Usuwanie </summary>
         public static async Task DTTDania_Usun(string pIdObiadek, int pId, int pIdent)
         {
-            try
+            using (HttpClient client = GetHttpClient(pIdObiadek, pId))
             {
-                using (HttpClient client = GetHttpClient(pIdObiadek, pId))
+                HttpResponseMessage response = await client.DeleteAsync($"{ObiadekApiBaseAddress}/dttDania?ident={pIdent}");
+                if (!response.IsSuccessStatusCode)
                 {
-                    HttpResponseMessage response = await client.DeleteAsync($"{ObiadekApiBaseAddress}/dttDania?ident={pIdent}");
-                    if (!response.IsSuccessStatusCode)
-                    {
-                        throw new ApplicationException("Usuwanie nie udało się (DTTDania_Usun).");
-                    }
+                    throw new ApplicationException("Usuwanie nie udało się (DTTDania_Usun).");
                 }
-            }
-            catch (Exception)
-            {
-                throw;
             }
         }
 
         /// <summary> pobranie </summary>
-        public static async System.Threading.Tasks.Task<DTTDaniaDto> DTTDania_DajObiekt(string pIdObiadek, int pId, int pIdent)
+        public static async Task<DTTDaniaDto> DTTDania_DajObiekt(string pIdObiadek, int pId, int pIdent)
         {
             try
             {
-                DTTDaniaDto data = new DTTDaniaDto();
                 using (HttpClient client = GetHttpClient(pIdObiadek, pId))
                 {
-                    data = await client.GetFromJsonAsync<DTTDaniaDto>($"{ObiadekApiBaseAddress}/dttDaniaObiekt?ident={pIdent}");
+                    return await client.GetFromJsonAsync<DTTDaniaDto>($"{ObiadekApiBaseAddress}/dttDaniaObiekt?ident={pIdent}");
                 }
-                return data;
             }
             catch (Exception)
             {
@@ -573,7 +498,7 @@ namespace Dietetyk.WywolanieWebApi
             using (HttpClient client = GetHttpClient(pIdObiadek, pId))
             {
                 DTTDaniaDto[] data = await client.GetFromJsonAsync<DTTDaniaDto[]>(ObiadekApiBaseAddress + "/dttDania");
-                return data ?? Array.Empty<DTTDaniaDto>(); ;
+                return data ?? Array.Empty<DTTDaniaDto>();
             }
         }
 
@@ -584,7 +509,7 @@ namespace Dietetyk.WywolanieWebApi
             using (HttpClient client = GetHttpClient(pIdObiadek, pId))
             {
                 DTTDaniaDto[] data = await client.GetFromJsonAsync<DTTDaniaDto[]>($"{ObiadekApiBaseAddress}/dttDaniaGrupa?grupa={pGrupa}");
-                return data ?? Array.Empty<DTTDaniaDto>(); ;
+                return data ?? Array.Empty<DTTDaniaDto>();
             }
         }
 
@@ -595,7 +520,7 @@ namespace Dietetyk.WywolanieWebApi
             using (HttpClient client = GetHttpClient(pIdObiadek, pId))
             {
                 DTTDaniaDto[] data = await client.GetFromJsonAsync<DTTDaniaDto[]>($"{ObiadekApiBaseAddress}/dttDaniaPosilek?typPosilku={pTypPosilku}");
-                return data ?? Array.Empty<DTTDaniaDto>(); ;
+                return data ?? Array.Empty<DTTDaniaDto>();
             }
         }
 
@@ -611,11 +536,7 @@ namespace Dietetyk.WywolanieWebApi
                     HttpResponseMessage response = await client.PostAsJsonAsync(ObiadekApiBaseAddress + "/dttSkladnikiJadlospisu", skladnikDto);
                     if (response.IsSuccessStatusCode)
                     {
-                        DTTSkladnikiJadlospisuDto dbPozycja = await response.Content.ReadFromJsonAsync<DTTSkladnikiJadlospisuDto>();
-                        if (dbPozycja == null)
-                            return null;
-
-                        return dbPozycja;
+                        return await response.Content.ReadFromJsonAsync<DTTSkladnikiJadlospisuDto>();
                     }
                     throw new ApplicationException("Dopisywanie nie udało się (DTTSkladnikiJadlospisu_Dopisz).");
                 }
@@ -636,11 +557,7 @@ namespace Dietetyk.WywolanieWebApi
                     HttpResponseMessage response = await client.PutAsJsonAsync(ObiadekApiBaseAddress + "/dttSkladnikiJadlospisu", skladnikDto);
                     if (response.IsSuccessStatusCode)
                     {
-                        DTTSkladnikiJadlospisuDto dbPozycja = await response.Content.ReadFromJsonAsync<DTTSkladnikiJadlospisuDto>();
-                        if (dbPozycja == null)
-                            return null;
-
-                        return dbPozycja;
+                        return await response.Content.ReadFromJsonAsync<DTTSkladnikiJadlospisuDto>();
                     }
                     throw new ApplicationException("Modyfikacja nie udała się (DTTSkladnikiJadlospisu_Modyfikuj).");
                 }
@@ -654,34 +571,25 @@ namespace Dietetyk.WywolanieWebApi
         /// <summary> Usuwanie </summary>
         public static async Task DTTSkladnikiJadlospisu_Usun(string pIdObiadek, int pId, int pIdent)
         {
-            try
+            using (HttpClient client = GetHttpClient(pIdObiadek, pId))
             {
-                using (HttpClient client = GetHttpClient(pIdObiadek, pId))
+                HttpResponseMessage response = await client.DeleteAsync($"{ObiadekApiBaseAddress}/dttSkladnikiJadlospisu?ident={pIdent}");
+                if (!response.IsSuccessStatusCode)
                 {
-                    HttpResponseMessage response = await client.DeleteAsync($"{ObiadekApiBaseAddress}/dttSkladnikiJadlospisu?ident={pIdent}");
-                    if (!response.IsSuccessStatusCode)
-                    {
-                        throw new ApplicationException("Usuwanie nie udało się (DTTSkladnikiJadlospisu_Usun).");
-                    }
+                    throw new ApplicationException("Usuwanie nie udało się (DTTSkladnikiJadlospisu_Usun).");
                 }
-            }
-            catch (Exception)
-            {
-                throw;
             }
         }
 
         /// <summary> pobranie </summary>
-        public static async System.Threading.Tasks.Task<DTTSkladnikiJadlospisuDto> DTTSkladnikiJadlospisu_DajObiekt(string pIdObiadek, int pId, int pIdent)
+        public static async Task<DTTSkladnikiJadlospisuDto> DTTSkladnikiJadlospisu_DajObiekt(string pIdObiadek, int pId, int pIdent)
         {
             try
             {
-                DTTSkladnikiJadlospisuDto data = new DTTSkladnikiJadlospisuDto();
                 using (HttpClient client = GetHttpClient(pIdObiadek, pId))
                 {
-                    data = await client.GetFromJsonAsync<DTTSkladnikiJadlospisuDto>($"{ObiadekApiBaseAddress}/dttSkladnikiJadlospisuObiekt?ident={pIdent}");
+                    return await client.GetFromJsonAsync<DTTSkladnikiJadlospisuDto>($"{ObiadekApiBaseAddress}/dttSkladnikiJadlospisuObiekt?ident={pIdent}");
                 }
-                return data;
             }
             catch (Exception)
             {
@@ -697,12 +605,12 @@ namespace Dietetyk.WywolanieWebApi
                 using (HttpClient client = GetHttpClient(pIdObiadek, pId))
                 {
                     DTTSkladnikiJadlospisuDto[] data = await client.GetFromJsonAsync<DTTSkladnikiJadlospisuDto[]>($"{ObiadekApiBaseAddress}/dttSkladnikiJadlospisuDlaJadlospisu?idJadlospisu={pIdJadlospisu}");
-                    return data ?? Array.Empty<DTTSkladnikiJadlospisuDto>(); ;
+                    return data ?? Array.Empty<DTTSkladnikiJadlospisuDto>();
                 }
             }
             catch (Exception)
             {
-                return Array.Empty<DTTSkladnikiJadlospisuDto>(); ;
+                return Array.Empty<DTTSkladnikiJadlospisuDto>();
             }
         }
 
@@ -713,7 +621,7 @@ namespace Dietetyk.WywolanieWebApi
             using (HttpClient client = GetHttpClient(pIdObiadek, pId))
             {
                 DTTSkladnikiJadlospisuDto[] data = await client.GetFromJsonAsync<DTTSkladnikiJadlospisuDto[]>(ObiadekApiBaseAddress + "/dttSkladnikiJadlospisuNaDzien?dataJadlospisu=" + pData.ToString("yyyy-MM-dd"));
-                return data ?? Array.Empty<DTTSkladnikiJadlospisuDto>(); ;
+                return data ?? Array.Empty<DTTSkladnikiJadlospisuDto>();
             }
         }
     }
