@@ -87,10 +87,6 @@ namespace Lorvovia.WywolanieWebApi
 				if (response.StatusCode != HttpStatusCode.NotFound)
 					throw new ApplicationException($"Funkcja nie powiodła się (DostawyKorekty_DajObiekt)");
 			}
-			catch
-			{
-				throw;
-			}
 			finally
 			{
 				client.CancelPendingRequests();
@@ -176,10 +172,6 @@ namespace Lorvovia.WywolanieWebApi
 				if (response.StatusCode != HttpStatusCode.NotFound)
 					throw new ApplicationException($"Funkcja nie powiodła się (Dostawcy_DajObiekt)");
 			}
-			catch
-			{
-				throw;
-			}
 			finally
 			{
 				client.CancelPendingRequests();
@@ -203,10 +195,6 @@ namespace Lorvovia.WywolanieWebApi
 				}
 				if (response.StatusCode != HttpStatusCode.NotFound)
 					throw new ApplicationException($"Funkcja nie powiodła się (Dostawcy_DajObiekt)");
-			}
-			catch
-			{
-				throw;
 			}
 			finally
 			{
@@ -325,10 +313,6 @@ namespace Lorvovia.WywolanieWebApi
 				}
 				if (response.StatusCode != HttpStatusCode.NotFound)
 					throw new ApplicationException($"Funkcja nie powiodła się (Faktury_DajObiekt)");
-			}
-			catch
-			{
-				throw;
 			}
 			finally
 			{
@@ -544,10 +528,6 @@ namespace Lorvovia.WywolanieWebApi
 				}
 				if (response.StatusCode != HttpStatusCode.NotFound)
 					throw new ApplicationException($"Funkcja nie powiodła się (FakturyKorekty_DajObiekt)");
-			}
-			catch
-			{
-				throw;
 			}
 			finally
 			{

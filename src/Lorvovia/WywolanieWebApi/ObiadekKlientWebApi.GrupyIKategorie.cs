@@ -467,21 +467,14 @@ namespace Lorvovia.WywolanieWebApi
         {
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                try
+                var response = await client.GetAsync($"{ObiadekApiBaseAddress}/grupyPosilkowCzyGrupaNorm?grupaNorm={Uri.EscapeDataString(pGrupaNorm)}");
+                if (response.IsSuccessStatusCode)
                 {
-                    var response = await client.GetAsync($"{ObiadekApiBaseAddress}/grupyPosilkowCzyGrupaNorm?grupaNorm={Uri.EscapeDataString(pGrupaNorm)}");
-                    if (response.IsSuccessStatusCode)
-                    {
-                        return await response.Content.ReadAsJsonAsync<bool>();
-                    }
-                    else
-                    {
-                        throw new ApplicationException("Funkcja nie powiodła się (GrupyPosilkow_CzyIstniejeGrupaNorm)");
-                    }
+                    return await response.Content.ReadAsJsonAsync<bool>();
                 }
-                catch
+                else
                 {
-                    throw;
+                    throw new ApplicationException("Funkcja nie powiodła się (GrupyPosilkow_CzyIstniejeGrupaNorm)");
                 }
             }
         }
@@ -518,21 +511,14 @@ namespace Lorvovia.WywolanieWebApi
         {
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
-                try
+                var response = await client.GetAsync($"{ObiadekApiBaseAddress}/grupyPosilkowDajOstatniNrGrupy");
+                if (response.IsSuccessStatusCode)
                 {
-                    var response = await client.GetAsync($"{ObiadekApiBaseAddress}/grupyPosilkowDajOstatniNrGrupy");
-                    if (response.IsSuccessStatusCode)
-                    {
-                        return await response.Content.ReadAsJsonAsync<int>();
-                    }
-                    else
-                    {
-                        throw new ApplicationException("Funkcja nie powiodła się (GrupyPosilkow_DajOstatniNrGrupy");
-                    }
+                    return await response.Content.ReadAsJsonAsync<int>();
                 }
-                catch
+                else
                 {
-                    throw;
+                    throw new ApplicationException("Funkcja nie powiodła się (GrupyPosilkow_DajOstatniNrGrupy");
                 }
             }
         }

@@ -529,10 +529,6 @@ namespace Lorvovia.WywolanieWebApi
                     throw new ApplicationException("Funkcja nie powiodła się (Posilki_CzyGrupa)");
                 }
             }
-            catch
-            {
-                throw;
-            }
             finally
             {
                 client.CancelPendingRequests();
@@ -554,10 +550,6 @@ namespace Lorvovia.WywolanieWebApi
                 {
                     throw new ApplicationException("Funkcja nie powiodła się (Posilki_CzyPosilek)");
                 }
-            }
-            catch
-            {
-                throw;
             }
             finally
             {
@@ -596,10 +588,6 @@ namespace Lorvovia.WywolanieWebApi
                 {
                     throw new ApplicationException("Funkcja nie powiodła się (Posilki_CzyNorma)");
                 }
-            }
-            catch
-            {
-                throw;
             }
             finally
             {
@@ -710,10 +698,6 @@ namespace Lorvovia.WywolanieWebApi
                     throw new ApplicationException("Funkcja nie powiodła się (PosilkiNext_CzyDlaGrupy)");
                 }
             }
-            catch
-            {
-                throw;
-            }
             finally
             {
                 client.CancelPendingRequests();
@@ -735,10 +719,6 @@ namespace Lorvovia.WywolanieWebApi
                 {
                     throw new ApplicationException("Funkcja nie powiodła się (PosilkiNext_CzyDataPosilku)");
                 }
-            }
-            catch
-            {
-                throw;
             }
             finally
             {

@@ -316,10 +316,6 @@ namespace Lorvovia.WywolanieWebApi
                     throw new ApplicationException("Funkcja nie powiodła się (Produkty_CzyIstniejeSymbol)");
                 }
             }
-            catch
-            {
-                throw;
-            }
             finally
             {
                 client.CancelPendingRequests();
@@ -341,10 +337,6 @@ namespace Lorvovia.WywolanieWebApi
                 {
                     throw new ApplicationException("Funkcja nie powiodła się (Produkty_CzyIstniejeNazwa)");
                 }
-            }
-            catch
-            {
-                throw;
             }
             finally
             {

@@ -19,7 +19,6 @@ namespace Lorvovia.WywolanieWebApi
                 var response = await client.PostAsJsonAsync(ObiadekApiBaseAddress + "/Serwis", pSerwisDto);
                 response.EnsureSuccessStatusCode();
             }
-            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
@@ -71,7 +70,6 @@ namespace Lorvovia.WywolanieWebApi
                 if (response.StatusCode != HttpStatusCode.NotFound)
                     throw new ApplicationException("Funkcja nie powiodła się (UmowyCPVWZZ_DajObiekt)");
             }
-            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
@@ -134,7 +132,6 @@ namespace Lorvovia.WywolanieWebApi
                 if (response.StatusCode != HttpStatusCode.NotFound)
                     throw new ApplicationException("Funkcja nie powiodła się (UmowyRamoweDajObiekt)");
             }
-            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
@@ -249,7 +246,6 @@ namespace Lorvovia.WywolanieWebApi
                 if (response.StatusCode != HttpStatusCode.NotFound)
                     throw new ApplicationException("Funkcja nie powiodła się (Wydanie_DajObiekt)");
             }
-            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
@@ -283,7 +279,6 @@ namespace Lorvovia.WywolanieWebApi
 
                 throw new ApplicationException("Funkcja nie powiodła się (Wydanie_CzyIstniejeIdDostawy)");
             }
-            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
@@ -304,7 +299,6 @@ namespace Lorvovia.WywolanieWebApi
 
                 throw new ApplicationException("Funkcja nie powiodła się (Wydanie_CzyIstniejeDataPosilku)");
             }
-            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
@@ -413,7 +407,6 @@ namespace Lorvovia.WywolanieWebApi
                     throw new ApplicationException("Funkcja nie powiodła się (WydanieNext_DajObiekt)");
 
             }
-            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
@@ -462,7 +455,6 @@ namespace Lorvovia.WywolanieWebApi
                 if (response.StatusCode != HttpStatusCode.NotFound)
                     throw new ApplicationException("Funkcja nie powiodła się (DTTDania_DajObiekt)");
             }
-            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
@@ -486,7 +478,6 @@ namespace Lorvovia.WywolanieWebApi
                 throw new ApplicationException("Funkcja nie powiodła się (DTTJadlospisy_GrupaNaDzien)");
 
             }
-            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();

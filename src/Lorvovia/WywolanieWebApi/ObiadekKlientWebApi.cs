@@ -378,7 +378,6 @@ namespace Lorvovia.WywolanieWebApi
                     throw new ApplicationException("Funkcja nie powiodła się (DefPosilkow_DajOstatniNrPosilku");
                 }
             }
-            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
@@ -411,7 +410,6 @@ namespace Lorvovia.WywolanieWebApi
                     throw new ApplicationException("Funkcja nie powiodła się (DefPosilkow_DajSumeSpozyciaWGrupie");
                 }
             }
-            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
@@ -788,7 +786,6 @@ namespace Lorvovia.WywolanieWebApi
                     throw new ApplicationException("Funkcja nie powiodła się (Dostawy_CzyIstniejeDlaProduktu)");
                 }
             }
-            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
@@ -821,7 +818,6 @@ namespace Lorvovia.WywolanieWebApi
                     throw new ApplicationException("Funkcja nie powiodła się (Dostawy_CzyIstniejeDlaDostawcy)");
                 }
             }
-            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
@@ -854,7 +850,6 @@ namespace Lorvovia.WywolanieWebApi
                     throw new ApplicationException("Funkcja nie powiodła się (Dostawy_CzyIstniejeDlaFaktury)");
                 }
             }
-            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
@@ -892,7 +887,6 @@ namespace Lorvovia.WywolanieWebApi
                     throw new ApplicationException("Funkcja nie powiodła się (Dostawy_WartoscCPVWZZ");
                 }
             }
-            catch { throw; }
             finally
             {
                 client.CancelPendingRequests();
