@@ -2,7 +2,6 @@ using ObiadekKlasyDto.Klient;
 using System;
 using System.Net;
 using System.Net.Http;
-using System.Net.Http.Headers;
 using System.Threading.Tasks;
 using AspNetCore.Http.Extensions;
 

@@ -1,13 +1,8 @@
 using System;
-using System.ComponentModel.Design;
 using System.Net.Http;
 using System.Threading.Tasks;
 using ObiadekKlasyDto.Klient;
 using AspNetCore.Http.Extensions;
-using Newtonsoft.Json;
-using System.Net.Http.Json;
-using System.Text.Json;
-using System.Text.Json.Serialization;
 
 namespace Lorvovia.WywolanieWebApi
 {

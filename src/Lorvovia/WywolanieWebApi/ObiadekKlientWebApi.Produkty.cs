@@ -1,5 +1,6 @@
 using System;
 using System.Net.Http;
+using System.Net.Http.Json;
 using System.Threading.Tasks;
 using AspNetCore.Http.Extensions;
 using ObiadekKlasyDto;
@@ -442,7 +443,7 @@ namespace Lorvovia.WywolanieWebApi
             using (var client = GetHttpClient(pIdObiadek, pId))
             {
                 var result =
-                    await System.Net.Http.Json.HttpClientJsonExtensions.GetFromJsonAsync<ProduktyDto>(client,
+                    await client.GetFromJsonAsync<ProduktyDto>(
                         $"{ObiadekApiBaseAddress}/produktyDlaJadlospisu?idJadlospisu={pIdJadlospisu}&tylkoDanie={pTylkoDanie}&grupaPosilkow={pGrupaPosilkow}");
                 return result ?? new ProduktyDto();
             }
